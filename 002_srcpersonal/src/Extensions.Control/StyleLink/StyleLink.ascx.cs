@@ -1,0 +1,33 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+public partial class ExtensionsControl_StyleLink : Extensions.Web.UI.UserControl
+{
+    #region Page
+
+    protected override void OnPreRender(EventArgs e)
+    {
+        if (!string.IsNullOrEmpty(this.CssUrl))
+        {
+            var url = this.Page.ResolveClientUrl(this.CssUrl);
+            ScriptManager.RegisterClientScriptBlock(this.Page, this.GetType(), url, "AppendStylesheet('" + url + "');", true);
+        }
+
+        base.OnPreRender(e);
+    }
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!this.IsPostBack)
+        {
+            ScriptManager.RegisterClientScriptInclude(this.Page, this.GetType(), "StyleLink", this.Page.ResolveClientUrl("~/Scripts/ExtensionsControl/StyleLink.js"));
+        }
+    }
+
+    #endregion
+
+    [ViewStateProperty]
+    public string CssUrl { get; set; }
+}

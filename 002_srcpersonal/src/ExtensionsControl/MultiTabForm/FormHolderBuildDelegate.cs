@@ -1,0 +1,3 @@
+using System.Web;
+
+public delegate void FormHolderBuildDelegate(ITabFormBuildHolder build);

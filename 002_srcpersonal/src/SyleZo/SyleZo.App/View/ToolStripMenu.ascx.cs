@@ -1,0 +1,15 @@
+using System;
+using Extensions.Web.UI;
+using SyleZo.Information.Membership;
+
+public partial class View_ToolStripMenu
+    : UserControl
+{
+    #region Event Handler
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+
+    #endregion
+}

@@ -1,0 +1,10 @@
+using System.Web;
+
+public class EditWebSiteInfo
+{
+    public int WebID
+    {
+        get;
+        set;
+    }
+}

@@ -1,0 +1,10 @@
+using System.Web;
+
+public class SetupInfo
+{
+    public string Text
+    {
+        get;
+        set;
+    }
+}

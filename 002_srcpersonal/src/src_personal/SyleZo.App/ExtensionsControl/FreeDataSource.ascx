@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="FreeDataSource.ascx.cs" Inherits="SyleZo.App.ExtensionsControl.FreeDataSource" %>

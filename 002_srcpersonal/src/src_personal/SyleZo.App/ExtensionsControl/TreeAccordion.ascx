@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="TreeAccordion.ascx.cs" Inherits="SyleZo.App.ExtensionsControl.TreeAccordion" %>

@@ -1,0 +1,21 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using SyleZo.App.Business;
+
+namespace SyleZo.App.View
+{
+    public partial class DialogBox : SyleZoControl
+    {
+        /// <summary>
+        /// Page_Load
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}

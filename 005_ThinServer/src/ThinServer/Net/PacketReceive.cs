@@ -1,0 +1,4 @@
+namespace ThinServer.Net
+{
+    delegate void PacketReceive(PacketGather gather, byte[] data);
+}

@@ -1,0 +1,4 @@
+namespace ThinServer.Net
+{
+    delegate void TcpConnectionSendCallback(TcpConnectionEventArgs e);
+}
