@@ -18,6 +18,12 @@ namespace SyleZo.Service.Client.ManagementService {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         SuccessLocal = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PortAlreadyInUse = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        AssemblyVersionIsLess35 = 5,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Net;
+using System.Configuration;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
 
 namespace SyleZo.Service.Client
 {
@@ -65,6 +69,40 @@ namespace SyleZo.Service.Client
 
             IPEndPoint[] endPoints = ipGlobalProperties.GetActiveTcpListeners();
             return from a in endPoints where a.Port >= PrivatePortStart select a.Port;
+        }
+
+        /// <summary>
+        /// Gets the endpoint of a contract. Where named pipes are not available (Mono),
+        /// net.pipe://localhost/SyleZo/... becomes BasicHttp on http://127.0.0.1:{SyleZoServicePort}/SyleZo/...
+        /// and net.pipe://localhost/SyleZoWebHost{id}/... BasicHttp on port + id.
+        /// </summary>
+        /// <param name="contractType">Service contract.</param>
+        /// <param name="binding">Binding the code names.</param>
+        /// <param name="address">Address the code names.</param>
+        /// <returns>Endpoint to use.</returns>
+        public static ServiceEndpoint GetEndpoint(Type contractType, Binding binding, EndpointAddress address)
+        {
+            Uri uri = address.Uri;
+            if (uri.Scheme == "net.pipe" && Type.GetType("Mono.Runtime") != null)
+            {
+                int port = int.Parse(ConfigurationManager.AppSettings["SyleZoServicePort"] ?? "47100");
+                string first = uri.AbsolutePath.Split('/')[1];
+                if (first.StartsWith("SyleZoWebHost"))
+                {
+                    port += int.Parse(first.Substring("SyleZoWebHost".Length));
+                }
+
+                var httpBinding = new BasicHttpBinding();
+                httpBinding.MaxReceivedMessageSize = int.MaxValue;
+                httpBinding.OpenTimeout = binding.OpenTimeout;
+                httpBinding.SendTimeout = binding.SendTimeout;
+                httpBinding.ReceiveTimeout = binding.ReceiveTimeout;
+                httpBinding.CloseTimeout = binding.CloseTimeout;
+                binding = httpBinding;
+                address = new EndpointAddress(string.Format("http://127.0.0.1:{0}{1}", port, uri.AbsolutePath));
+            }
+
+            return new ServiceEndpoint(ContractDescription.GetContract(contractType), binding, address);
         }
     }
 }
