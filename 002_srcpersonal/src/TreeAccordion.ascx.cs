@@ -243,10 +243,10 @@ public class ExtensionsControl_TreeAccordion : Extensions.Web.UI.UserControl {
     /// </summary>
     public string CssClass {
         get {
-            return this.UpdatePanel1.Attributes["class"];
+            return (string)this.ViewState["CssClass"];
         }
         set {
-            this.UpdatePanel1.Attributes["class"] = value;
+            this.ViewState["CssClass"] = value;
         }
     }
 
@@ -372,7 +372,10 @@ public class ExtensionsControl_TreeAccordion : Extensions.Web.UI.UserControl {
     /// 在Render後註冊各Pane的用戶端事件
     /// </summary>
     protected override void Render(HtmlTextWriter writer) {
+        writer.AddAttribute(HtmlTextWriterAttribute.Class, CssClass);
+        writer.RenderBeginTag(HtmlTextWriterTag.Div);
         base.Render(writer);
+        writer.RenderEndTag();
         this.RegisterAccordionNodeClientEvent();
     }
 

@@ -55,7 +55,7 @@ namespace SyleZo.Service {
                 }
 
                 Process process = new Process();
-                process.StartInfo.FileName = AppDomain.CurrentDomain.BaseDirectory + "\\SyleZo.WebHost.exe";
+                process.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SyleZo.WebHost.exe");
                 process.StartInfo.Arguments = webID.ToString();
                 process.StartInfo.UseShellExecute = false;
                 process.Start();

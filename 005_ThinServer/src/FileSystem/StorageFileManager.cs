@@ -48,6 +48,7 @@ namespace ThinServer
 
         private string GetFullPath(string path)
         {
+            if (_method == null) return Path.Combine((string)typeof(IsolatedStorageFile).GetProperty("Root", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this._isolatedStorageFile), path); // Mono has Root, not GetFullPath
             return (string)_method.Invoke(this._isolatedStorageFile, new object[] { path });
         }
 
@@ -129,7 +130,7 @@ namespace ThinServer
             }
             else
             {
-                return this._isolatedStorageFile.GetFileNames("/" + path.Trim("/".ToCharArray()) + "/*");
+                return this._isolatedStorageFile.GetFileNames(path.Trim("/".ToCharArray()) + "/*");
             }
         }
 

@@ -50,7 +50,7 @@ namespace ThinServer
         {
             var regKey = Registry.LocalMachine;
             regKey = regKey.OpenSubKey(@"Software\Microsoft\Internet Explorer");
-            return regKey.GetValue("Version").ToString();
+            return regKey?.GetValue("Version")?.ToString();
         }
 
         public static string GetObjectForScriptingRequest(string rawUrl)

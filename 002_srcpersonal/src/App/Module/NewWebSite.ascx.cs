@@ -19,8 +19,7 @@ public class View_Module_NewWebSite : Extensions.Web.UI.UserControl
     {
         if (!IsPostBack)
         {
-            ParentDialogBox
-                .Do(a => a.SetDialogBoxSize(this, "500px", "300px"));
+            this.Raise<DialogBox>(a => a.SetDialogBoxSize(this, "500px", "300px"));
         }
     }
 }

@@ -67,7 +67,7 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
         var currrentPath = ThinServerUtility.GetObjectForScriptingRequest("SelectPath");
         if (!string.IsNullOrEmpty(currrentPath))
         {
-            this.WebPath = currrentPath.TrimEnd(@"\".ToCharArray()) + @"\";
+            this.WebPath = currrentPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
         }
     }
 
@@ -159,7 +159,7 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
 
         // 更新網站
         website.WebName = this.WebName;
-        website.WebPath = this.WebPath.TrimEnd(@"\".ToCharArray()) + @"\";
+        website.WebPath = this.WebPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
         website.WebType = this.WebType;
         website.HostName = this.HostName;
         website.Port = int.Parse(this.Port);

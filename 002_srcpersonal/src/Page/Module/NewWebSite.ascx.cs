@@ -31,7 +31,7 @@ public partial class ViewModel_Module_NewWebSite : Extensions.Web.UI.UserControl
         var currrentPath = ThinServerUtility.GetObjectForScriptingRequest("SelectPath");
         if (!string.IsNullOrEmpty(currrentPath))
         {
-            this.WebPath = currrentPath.TrimEnd(@"\".ToCharArray()) + @"\";
+            this.WebPath = currrentPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
         }
     }
 
@@ -88,7 +88,7 @@ public partial class ViewModel_Module_NewWebSite : Extensions.Web.UI.UserControl
         // 新增網站
         var website = new WebSite();
         website.WebName = this.WebName;
-        website.WebPath = this.WebPath.TrimEnd(@"\".ToCharArray()) + @"\";
+        website.WebPath = this.WebPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
         website.WebType = this.WebType;
         service.InsertWebSite(website.WebName, website.WebPath, website.WebType);
 

@@ -16,13 +16,14 @@ using Extensions.Linq;
 using Extensions.Web.ViewModel;
 using Extensions.Web.UI;
 using Extensions.Web.ViewModel.Expression;
+using Extensions.Web.Contract;
 
 namespace System.Web.UI
 {
     public static class ViewModel
     {
         private static Getter<Page, NameValueCollection> GetRequestValueCollection = new ComponentOperator().GetFieldGetter<Page, NameValueCollection>("_requestValueCollection");
-        private static Getter<Page, ArrayList> GetControlsRequiringPostBack = new ComponentOperator().GetFieldGetter<Page, ArrayList>("_controlsRequiringPostBack");
+        private static Getter<Page, IList> GetControlsRequiringPostBack = new ComponentOperator().GetFieldGetter<Page, IList>(typeof(Page).GetField("_controlsRequiringPostBack", BindingFlags.Instance | BindingFlags.NonPublic) != null ? "_controlsRequiringPostBack" : "_requiresPostBack"); // Mono: List<string> _requiresPostBack
 
         public enum BindingType
         {
@@ -851,7 +852,7 @@ namespace System.Web.UI
                         }
                     }
                 }
-                ArrayList arrayList = GetControlsRequiringPostBack(bindingArgs.View.Page);
+                IList arrayList = GetControlsRequiringPostBack(bindingArgs.View.Page);
                 if (arrayList != null)
                 {
                     foreach (object item in arrayList)

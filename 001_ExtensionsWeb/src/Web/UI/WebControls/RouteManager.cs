@@ -1,5 +1,4 @@
 using System;
-using Extensions.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
@@ -11,9 +10,7 @@ using Extensions.Web.UI;
 using System.Security.Permissions;
 using System.Security;
 using System.Web.Routing;
-using Extensions.Threading;
 using Extensions.Linq;
-using Extensions.Collections.Generic;
 namespace Extensions.Web.UI.WebControls
 {
 	public abstract class RouteManager : UserControl

@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI.WebControls;
 using Extensions.Web.UI;
-using SyleZo.Information.Server;
 
 public partial class View_ServerList
     : UserControl

@@ -1,6 +1,5 @@
 using System;
 using Extensions.Web.UI;
-using SyleZo.Information.Membership;
 
 public partial class View_ToolStripMenu
     : UserControl

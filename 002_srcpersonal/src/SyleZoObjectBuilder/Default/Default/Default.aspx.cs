@@ -9,8 +9,6 @@ using System.Web.UI.WebControls;
 using __ASP;
 using Extensions.Web.UI;
 using Extensions;
-using Excalibur;
-using Excalibur.Design;
 using AjaxControlToolkit;
 using ASP;
 

@@ -9,7 +9,6 @@ namespace __ASP  {
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
     using Extensions;
-    using Excalibur;
     using Extensions.Web.UI;
     using ASP;
 

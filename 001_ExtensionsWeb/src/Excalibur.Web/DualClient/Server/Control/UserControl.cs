@@ -25,9 +25,9 @@ namespace Flash.Web.UI
 		{
 			Page page = new Page();
 			// set http context
-			Extensions.Linq.ComponentOperator.SetField<Page, HttpContext>(page, contextSetter, _context);
-			Extensions.Linq.ComponentOperator.SetField<Page, HttpApplicationState>(page, applicationSetter, _context.Application);
-			Extensions.Linq.ComponentOperator.SetField<Page, System.Web.Caching.Cache>(page, cacheSetter, _context.Cache);
+			new Extensions.Linq.ComponentOperator().SetField<Page, HttpContext>(page, contextSetter, _context);
+			new Extensions.Linq.ComponentOperator().SetField<Page, HttpApplicationState>(page, applicationSetter, _context.Application);
+			new Extensions.Linq.ComponentOperator().SetField<Page, System.Web.Caching.Cache>(page, cacheSetter, _context.Cache);
 			return page;
 		}
 

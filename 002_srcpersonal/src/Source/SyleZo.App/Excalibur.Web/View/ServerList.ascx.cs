@@ -410,7 +410,7 @@ namespace ASP
             global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             @__ctrl.TemplateControl = this;
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "Label1";
             @__ctrl.DataBinding += new System.EventHandler(this.__DataBinding__control13);
             this.__PageInspector_SetTraceData(new object[] { @__ctrl, null, 1326, 80, false });
@@ -596,7 +596,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.LinkButton __BuildControl__control19() {
             global::System.Web.UI.WebControls.LinkButton @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.LinkButton();
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "LinkButton1";
             @__ctrl.Text = "[#List1]";
             ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("data-processing", "true");
@@ -703,7 +703,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.LinkButton __BuildControl__control24() {
             global::System.Web.UI.WebControls.LinkButton @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.LinkButton();
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "LinkButton2";
             @__ctrl.Text = "[#List2]";
             ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("data-processing", "true");
@@ -810,7 +810,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.LinkButton __BuildControl__control29() {
             global::System.Web.UI.WebControls.LinkButton @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.LinkButton();
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "LinkButton3";
             @__ctrl.Text = "[#List4]";
             ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("OnClick", System.Convert.ToString((object)global::System.Web.UI.ViewModel.EventBinding(this, @__ctrl, typeof(global::System.Web.UI.WebControls.LinkButton), "Click", "ServerEditClick"), System.Globalization.CultureInfo.CurrentCulture));
@@ -916,7 +916,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.LinkButton __BuildControl__control34() {
             global::System.Web.UI.WebControls.LinkButton @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.LinkButton();
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "LinkButton4";
             @__ctrl.Text = "[#List5]";
             @__ctrl.OnClientClick = "return confirm(\'[#List6]\');";
@@ -976,7 +976,7 @@ namespace ASP
             global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             @__ctrl.TemplateControl = this;
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "Label1";
             @__ctrl.DataBinding += new System.EventHandler(this.__DataBinding__control37);
             this.__PageInspector_SetTraceData(new object[] { @__ctrl, null, 4368, 80, false });
@@ -1018,7 +1018,7 @@ namespace ASP
             global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             @__ctrl.TemplateControl = this;
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "Label2";
             @__ctrl.DataBinding += new System.EventHandler(this.__DataBinding__control39);
             this.__PageInspector_SetTraceData(new object[] { @__ctrl, null, 4732, 107, false });
@@ -1060,7 +1060,7 @@ namespace ASP
             global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             @__ctrl.TemplateControl = this;
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "Label3";
             @__ctrl.DataBinding += new System.EventHandler(this.__DataBinding__control41);
             this.__PageInspector_SetTraceData(new object[] { @__ctrl, null, 5123, 81, false });
@@ -1102,7 +1102,7 @@ namespace ASP
             global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             @__ctrl.TemplateControl = this;
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "Label4";
             @__ctrl.DataBinding += new System.EventHandler(this.__DataBinding__control43);
             this.__PageInspector_SetTraceData(new object[] { @__ctrl, null, 5489, 77, false });
@@ -1144,7 +1144,7 @@ namespace ASP
             global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             @__ctrl.TemplateControl = this;
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "Label5";
             @__ctrl.DataBinding += new System.EventHandler(this.__DataBinding__control45);
             this.__PageInspector_SetTraceData(new object[] { @__ctrl, null, 5851, 165, false });
@@ -1233,7 +1233,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.LinkButton __BuildControl__control49() {
             global::System.Web.UI.WebControls.LinkButton @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.LinkButton();
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "LinkButton5";
             @__ctrl.Text = "[#List13]";
             ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("OnClick", System.Convert.ToString((object)global::System.Web.UI.ViewModel.EventBinding(this, @__ctrl, typeof(global::System.Web.UI.WebControls.LinkButton), "Click", "ServerOpenHomePageClick"), System.Globalization.CultureInfo.CurrentCulture));
@@ -1339,7 +1339,7 @@ namespace ASP
         private global::System.Web.UI.WebControls.LinkButton __BuildControl__control54() {
             global::System.Web.UI.WebControls.LinkButton @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.LinkButton();
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "LinkButton6";
             @__ctrl.Text = "[#List14]";
             ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("OnClick", System.Convert.ToString((object)global::System.Web.UI.ViewModel.EventBinding(this, @__ctrl, typeof(global::System.Web.UI.WebControls.LinkButton), "Click", "ServerOpenFilePathClick"), System.Globalization.CultureInfo.CurrentCulture));
@@ -1415,7 +1415,7 @@ namespace ASP
             @__ctrl = new global::System.Web.UI.WebControls.Button();
             this.Button1 = @__ctrl;
             @__ctrl.TemplateControl = this;
-            @__ctrl.ApplyStyleSheetSkin(((System.Web.UI.Control)(this.Page)));
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "Button1";
             @__ctrl.Text = "[#List15]";
             ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("OnClick", System.Convert.ToString((object)global::System.Web.UI.ViewModel.EventBinding(this, @__ctrl, typeof(global::System.Web.UI.WebControls.Button), "Click", "NewWebSiteClick"), System.Globalization.CultureInfo.CurrentCulture));

@@ -13,7 +13,6 @@ namespace ASP {
     using System.Xml.XPath;
     using System.Data.SqlClient;
     using System.ServiceModel;
-    using SyleZo.Information.ServiceContracts;
     using SyleZo.Service.Client;
     using SyleZo.Information;
 
@@ -194,7 +193,6 @@ namespace ASP {
             @__ctrl.ContentTemplate = new System.Web.UI.CompiledTemplateBuilder(new System.Web.UI.BuildTemplateMethod(this.__BuildControl__control8));
             @__ctrl.ID = "UpdatePanel3";
             @__ctrl.UpdateMode = System.Web.UI.UpdatePanelUpdateMode.Conditional;
-            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("class", "handleText");
             object[] pageInspectorParameterArray = new object[5];
             pageInspectorParameterArray[0] = @__ctrl;
             pageInspectorParameterArray[2] = 806;

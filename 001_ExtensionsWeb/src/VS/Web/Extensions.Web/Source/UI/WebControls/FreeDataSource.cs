@@ -483,6 +483,14 @@ namespace Extensions.Web.UI.WebControls
             }
 
             /// <summary>
+            /// Gets a value that indicates whether sorting is supported (AutoSort or ExecuteSorted); Mono's Select refuses a sort expression otherwise.
+            /// </summary>
+            public override bool CanSort
+            {
+                get { return FreeDataSource != null && (FreeDataSource.AutoSort || FreeDataSource.onExecuteSorted != null); }
+            }
+
+            /// <summary>
             /// Gets a value that indicates whether deletion operations are allowed in the <see cref="FreeDataSourceView"/> object;
             /// </summary>
             public override bool CanDelete

@@ -1,0 +1,28 @@
+using System;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+public class View_Module_EditWebSite : Extensions.Web.UI.UserControl
+{
+    protected ASP.viewmodel_module_editwebsite_ascx ViewModel;
+    protected TextBox TextBox1;
+    protected TextBox TextBox2;
+    protected Button Button1;
+    protected RadioButtonList RadioButtonList1;
+    protected TextBox TextBox3;
+    protected TextBox TextBox4;
+    protected CheckBox CheckBox1;
+    protected TextBox TextBox5;
+    protected Button Button2;
+    protected Button Button3;
+    protected ASP.extensionscontrol_warningsummary_ascx WarningSummary1;
+    protected UpdatePanel UpdatePanel1;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            this.Raise<DialogBox>(a => a.SetDialogBoxSize(this, "500px", "400px"));
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Extensions.Web.UI.WebControls;
+using Xunit;
+
+namespace SyleZo.Tests.ExtensionsWeb
+{
+    public class GreeterViewModel : Extensions.Web.UI.UserControl
+    {
+        public string Name { get; set; }
+        public string Greeting { get; set; }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (!IsPostBack)
+                Name = "Ann";
+        }
+
+        public void Greet(object sender, EventArgs e)
+        {
+            Greeting = "Hello " + Name;
+            Name = Name.ToUpper();
+        }
+
+        public IEnumerable<object> GetSites()
+        {
+            return new[] { new Site("b", 2), new Site("a", 1), new Site("c", 3) };
+        }
+    }
+
+    public class Site
+    {
+        public Site(string name, int port) { Name = name; Port = port; }
+        public string Name { get; set; }
+        public int Port { get; set; }
+    }
+
+    public class TestDataSource : FreeDataSource
+    {
+    }
+
+    /// <summary>A view as the generated classes build it: controls bound to the "ViewModel" control by expressions.</summary>
+    public class GreeterView : TextControl
+    {
+        public TestDataSource Source;
+
+        protected override void FrameworkInitialize()
+        {
+            base.FrameworkInitialize();
+            var name = new TextBox { ID = "Name" };
+            var greeting = new Label { ID = "Greeting" };
+            var go = new Button { ID = "Go" };
+            Source = new TestDataSource { ID = "Source" };
+            var grid = new GridView { ID = "Grid", DataSourceID = "Source" };
+            this.PropertyBinding(name, typeof(TextBox), "Text", "Name");
+            this.PropertyBinding(greeting, typeof(Label), "Text", "Greeting");
+            this.EventBinding(go, typeof(Button), "Click", "Greet");
+            this.EventBinding(Source, typeof(TestDataSource), "ExecuteSelected", "GetSites");
+            foreach (Control control in new Control[] { new GreeterViewModel { ID = "ViewModel" }, name, greeting, go, Source, grid })
+                Controls.Add(control);
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            // AutoSort orders the selected data by the sort expression's property
+            ((IDataSource)Source).GetView("").Select(new DataSourceSelectArguments("Port DESC"),
+                data => Text = "sorted=" + string.Join(",", data.Cast<Site>().Select(a => a.Name)) + ";rows=" + Source.GetTotalRowCount(null));
+        }
+    }
+
+    public class ViewModelPage : FormPage
+    {
+        protected override void Build(Control form)
+        {
+            var view = new GreeterView { ID = "View" };
+            view.InitializeAsUserControl(this);
+            form.Controls.Add(view);
+        }
+    }
+
+    public class ViewModelTests
+    {
+        private static string Value(string html, string id)
+        {
+            var input = Regex.Match(html, "<(input|span)[^>]*id=\"" + id + "\"[^>]*>([^<]*)");
+            var value = Regex.Match(input.Value, "value=\"([^\"]*)\"");
+            return value.Success ? value.Groups[1].Value : input.Groups[2].Value;
+        }
+
+        [Fact]
+        public void PropertyBindingIsTwoWayAndEventBindingCallsTheViewModel()
+        {
+            string html = AspNetSite.Get("/ViewModelPage.aspx");
+            Assert.Equal("Ann", Value(html, "View_Name"));
+            Assert.Equal("", Value(html, "View_Greeting"));
+
+            // the posted text reaches the view model, the bound Click runs Greet, the changed values come back
+            html = AspNetSite.Post("/ViewModelPage.aspx", html, "View$Name", "Bob", "View$Go", "Go");
+            Assert.Equal("BOB", Value(html, "View_Name"));
+            Assert.Equal("Hello Bob", Value(html, "View_Greeting"));
+        }
+
+        [Fact]
+        public void FreeDataSourceSelectsThroughExecuteSelected()
+        {
+            string html = AspNetSite.Get("/ViewModelPage.aspx");
+
+            // the GridView bound to the data source shows the view model's rows in their order
+            var cells = Regex.Matches(html, "<td>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value);
+            Assert.Equal(new[] { "b", "2", "a", "1", "c", "3" }, cells);
+            Assert.Contains("[View:sorted=c,b,a;rows=3]", html);
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using ThinServer;
+using Xunit;
+
+namespace SyleZo.Tests.ThinServer
+{
+    public class WebSiteTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ThinServerTests" + Guid.NewGuid().ToString("N"));
+
+        public WebSiteTests()
+        {
+            Directory.CreateDirectory(Path.Combine(this._dir, "html", "sub"));
+            Directory.CreateDirectory(Path.Combine(this._dir, "aspx"));
+            File.WriteAllText(Path.Combine(this._dir, "lang.ini"), "[global]\nHello = Bonjour\n[Default.aspx]\nTitle = Serveurs\n");
+            File.WriteAllText(Path.Combine(this._dir, "html", "index.html"), "<p>[#Hello] [#Title]</p>");
+            File.WriteAllText(Path.Combine(this._dir, "html", "sub", "a.txt"), "A");
+            File.WriteAllText(Path.Combine(this._dir, "aspx", "Default.aspx"),
+                "<%@ Page Language=\"C#\" %><p>[#Title] <%= 6 * 7 %> <%= ThinServer.ThinServerUtility.GetObjectForScriptingRequest(\"Ping\") %></p>");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this._dir, true);
+        }
+
+        private static int GetFreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void ServesHtmlAndAspxFoldersTranslated()
+        {
+            int port = GetFreePort();
+            var client = new WebClient();
+            using (var html = ThinServerUtility.CreateServices<HtmlWebSite>(Path.Combine(this._dir, "html"), "127.0.0.1", port))
+            using (var aspx = ThinServerUtility.CreateServices<AspxWebSite>(Path.Combine(this._dir, "aspx"), "127.0.0.1", GetFreePort()))
+            {
+                html.LanguageFile = aspx.LanguageFile = Path.Combine(this._dir, "lang.ini");
+                html.ShowDirectoryPage = true;
+                aspx.ObjectForScripting = rawUrl => rawUrl + " from " + AppDomain.CurrentDomain.FriendlyName;
+
+                Assert.True(html.Start());
+                Assert.Equal("<p>Bonjour Title</p>", client.DownloadString("http://localhost:" + port + "/"));
+                Assert.Contains("<a href=\"a.txt\">a.txt</a>", client.DownloadString("http://127.0.0.1:" + port + "/sub"));
+                var missing = Assert.Throws<WebException>(() => client.DownloadString("http://127.0.0.1:" + port + "/none.html"));
+                Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)missing.Response).StatusCode);
+
+                var busy = ThinServerUtility.CreateServices<HtmlWebSite>(Path.Combine(this._dir, "html"), "127.0.0.1", port);
+                Assert.False(busy.Start());
+
+                Assert.True(aspx.Start());
+                Assert.Equal("<p>Serveurs 42 Ping from " + AppDomain.CurrentDomain.FriendlyName + "</p>", client.DownloadString(aspx.Url));
+            }
+        }
+    }
+}
