@@ -48,6 +48,27 @@ namespace ThinServer.Aspx
             return this._request.RawUrl;
         }
 
+        // SimpleWorkerRequest takes what follows the first '/' of the page as path info: the whole page is the file.
+        public override string GetUriPath()
+        {
+            return "/" + this._request.Page;
+        }
+
+        public override string GetFilePath()
+        {
+            return "/" + this._request.Page;
+        }
+
+        public override string GetPathInfo()
+        {
+            return string.Empty;
+        }
+
+        public override string GetFilePathTranslated()
+        {
+            return Path.Combine(HttpRuntime.AppDomainAppPath, this._request.Page.Replace('/', Path.DirectorySeparatorChar));
+        }
+
         public override string GetKnownRequestHeader(int index)
         {
             return this._request.Headers[GetKnownRequestHeaderName(index)];

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace SyleZo.Tests.App
+{
+    /// <summary>
+    /// A browser's requests to the UI site: the page, then UpdatePanel postbacks carrying its hidden fields.
+    /// </summary>
+    public sealed class UiClient
+    {
+        private readonly string _url;
+        private readonly WebClient _client = new WebClient { Encoding = Encoding.UTF8 };
+        private Dictionary<string, string> _fields;
+
+        public UiClient(string url)
+        {
+            _url = url;
+        }
+
+        /// <summary>Copies build/site to folder, its web.config naming the tests' service port.</summary>
+        public static void CopySite(string folder)
+        {
+            string build = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "build", "site"));
+            foreach (string file in Directory.GetFiles(build, "*", SearchOption.AllDirectories))
+            {
+                string target = folder + file.Substring(build.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+                File.SetLastWriteTimeUtc(target, File.GetLastWriteTimeUtc(file));
+            }
+            string config = Path.Combine(folder, "web.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("\"47100\"", "\"" + ConfigurationManager.AppSettings["SyleZoServicePort"] + "\""));
+        }
+
+        public string Get()
+        {
+            _client.Headers.Remove("X-MicrosoftAjax");
+            string html = _client.DownloadString(_url);
+            _fields = Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .ToDictionary(a => a.Groups[1].Value, a => WebUtility.HtmlDecode(a.Groups[2].Value));
+            return html;
+        }
+
+        /// <summary>An UpdatePanel postback as the browser sends it; returns the partial response.</summary>
+        public string AsyncPostBack(string panel, string target, params string[] values)
+        {
+            var form = new NameValueCollection { { "ToolkitScriptManager1", panel + "|" + target }, { "__ASYNCPOST", "true" } };
+            foreach (var field in _fields.Where(a => a.Key != "__EVENTTARGET"))
+            {
+                form[field.Key] = field.Value;
+            }
+            for (int i = 0; i < values.Length; i += 2)
+            {
+                form[values[i]] = values[i + 1];
+            }
+            _client.Headers["X-MicrosoftAjax"] = "Delta=true";
+            string delta = Encoding.UTF8.GetString(_client.UploadValues(_url + "Default.aspx", form));
+            // The text boxes of the refreshed panels, as the browser posts them next time.
+            foreach (Match text in Regex.Matches(delta, "<input type=\"text\" value=\"([^\"]*)\" name=\"([^\"]+)\""))
+            {
+                _fields[text.Groups[2].Value] = WebUtility.HtmlDecode(text.Groups[1].Value);
+            }
+            foreach (Match hidden in Regex.Matches(delta, @"\|hiddenField\|([^|]+)\|([^|]*)\|"))
+            {
+                _fields[hidden.Groups[1].Value] = hidden.Groups[2].Value;
+            }
+            return delta;
+        }
+    }
+}
