@@ -49,7 +49,7 @@ namespace SyleZo.Tests.Desktop
             {
                 if (!desktop.HasExited)
                 {
-                    desktop.Kill();
+                    Process.Start("pkill", "-f " + Path.Combine(_program.Folder, "SyleZo.exe")).WaitForExit();
                 }
             }
         }
