@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using Mono.Unix.Native;
 using SyleZo.Service.Client;
 using SyleZo.Service.Client.HostService;
 
@@ -13,7 +14,7 @@ namespace SyleZo.WebHost {
             int webID = int.Parse(args[0]);
             var service = new SyleZoHostService(webID);
             // Ctrl+C reaches the whole process group: the manager closes this host through CloseWebSite.
-            Console.CancelKeyPress += (sender, e) => e.Cancel = true;
+            Stdlib.signal(Signum.SIGINT, Stdlib.SIG_IGN);
 
             var endpoint = EndpointUtility.GetEndpoint(typeof(ISyleZoHostService), new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
             using (var host = new ServiceHost(service)) {
