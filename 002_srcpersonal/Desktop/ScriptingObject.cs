@@ -71,10 +71,10 @@ namespace SyleZo
                         return false.ToString();
                     }
                 case "OpenServerHomePage":
-                    Process.Start(HostService(query).GetServerHomePageUrl());
+                    Open(HostService(query).GetServerHomePageUrl());
                     return string.Empty;
                 case "OpenServerFilePath":
-                    Process.Start(HostService(query).GetServerFilePath());
+                    Open(HostService(query).GetServerFilePath());
                     return string.Empty;
                 default:
                     return null;
@@ -101,6 +101,21 @@ namespace SyleZo
             using (var dialog = new FolderBrowserDialog())
             {
                 return dialog.ShowDialog(_form) == DialogResult.OK ? dialog.SelectedPath : string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// 以系統的預設程式開啟網址或資料夾 (Mono 的 shell execute 找不到它：交給 xdg-open)。
+        /// </summary>
+        private static void Open(string target)
+        {
+            if (Path.DirectorySeparatorChar == '/')
+            {
+                Process.Start("xdg-open", "\"" + target + "\"");
+            }
+            else
+            {
+                Process.Start(target);
             }
         }
 

@@ -1,0 +1,1 @@
+// ExtensionsControl/TreeAccordion.ascx: its panes open and close through the Accordion's own script.
