@@ -1,14 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
-using System.Text;
-using System.Text.RegularExpressions;
 using SyleZo.Service.Client.DataService;
 using SyleZo.Tests.Service;
 using ThinServer;
