@@ -100,10 +100,8 @@ namespace SyleZo.WebHost {
         /// </summary>
         public string GetServerHomePageUrl() {
             var site = _site;
-            if (site == null) {
-                return null;
-            }
-            return string.Format("http://{0}:{1}/", site.HostName == "*" ? "localhost" : site.HostName, site.Port);
+            // 萬用字元主機以 localhost 開啟。
+            return site == null ? null : site.Url.Replace("://*:", "://localhost:");
         }
 
         /// <summary>

@@ -423,7 +423,7 @@ namespace Extensions.Web.UI
             if (uc != null)
             {
                 List<object> values = new List<object>();
-                EventHandler<CommandEventArgs> notify = (sender, e) => { if ((e.CommandName == command) && (e.CommandArgument != null)) values.Add(GetParameters(e).Length == 1 ? GetParameters(e)[0] : e.CommandArgument); }; // an answer comes as SendMessage's params array
+                EventHandler<CommandEventArgs> notify = (sender, e) => { if ((e.CommandName == command) && (e.CommandArgument != null)) { object[] parameters = GetParameters(e); values.Add(parameters.Length == 1 ? parameters[0] : e.CommandArgument); } }; // an answer comes as SendMessage's params array
                 uc.MessageNotify += notify;
                 uc.SendMessage(command);
                 uc.MessageNotify -= notify;
