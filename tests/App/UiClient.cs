@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -24,7 +23,7 @@ namespace SyleZo.Tests.App
             _url = url;
         }
 
-        /// <summary>Copies build/site to folder, its web.config naming the tests' service port.</summary>
+        /// <summary>Copies build/site to folder.</summary>
         public static void CopySite(string folder)
         {
             string build = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "build", "site"));
@@ -35,8 +34,6 @@ namespace SyleZo.Tests.App
                 File.Copy(file, target);
                 File.SetLastWriteTimeUtc(target, File.GetLastWriteTimeUtc(file));
             }
-            string config = Path.Combine(folder, "web.config");
-            File.WriteAllText(config, File.ReadAllText(config).Replace("\"47100\"", "\"" + ConfigurationManager.AppSettings["SyleZoServicePort"] + "\""));
         }
 
         public string Get()

@@ -1,10 +1,8 @@
 using System;
-using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
-using System.Xml;
 using SyleZo.Service.Client.DataService;
 using SyleZo.Service.Client.ManagementService;
 using Xunit;
@@ -12,7 +10,7 @@ using Xunit;
 namespace SyleZo.Tests.Service
 {
     /// <summary>
-    /// Starts a copy of build/SyleZo.Service.exe (own folder and database; the port of the tests' App.config) for the tests.
+    /// Starts a copy of build/SyleZo.Service.exe (own folder and database, on the programs' port) for the tests.
     /// </summary>
     public sealed class ServiceProgram : IDisposable
     {
@@ -27,19 +25,6 @@ namespace SyleZo.Tests.Service
             foreach (string file in Directory.GetFiles(build).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".config")))
             {
                 File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
-            }
-
-            // The programs of the copy (SyleZo.Service.exe, SyleZo.WebHost.exe) use the tests' port.
-            foreach (string configPath in Directory.GetFiles(Folder, "*.exe.config"))
-            {
-                var config = new XmlDocument();
-                config.Load(configPath);
-                var port = (XmlElement)config.SelectSingleNode("/configuration/appSettings/add[@key='SyleZoServicePort']");
-                if (port != null)
-                {
-                    port.SetAttribute("value", ConfigurationManager.AppSettings["SyleZoServicePort"]);
-                    config.Save(configPath);
-                }
             }
 
             Start();
