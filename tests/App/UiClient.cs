@@ -23,10 +23,10 @@ namespace SyleZo.Tests.App
             _url = url;
         }
 
-        /// <summary>Copies build/site to folder.</summary>
-        public static void CopySite(string folder)
+        /// <summary>Copies build/site (or another built site under build/) to folder.</summary>
+        public static void CopySite(string folder, string builtSite = "site")
         {
-            string build = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "build", "site"));
+            string build = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "build", builtSite));
             foreach (string file in Directory.GetFiles(build, "*", SearchOption.AllDirectories))
             {
                 string target = folder + file.Substring(build.Length);
@@ -39,7 +39,27 @@ namespace SyleZo.Tests.App
         public string Get()
         {
             _client.Headers.Remove("X-MicrosoftAjax");
-            string html = _client.DownloadString(_url);
+            return ReadFields(_client.DownloadString(_url));
+        }
+
+        /// <summary>A full postback of the page's form as the browser sends it; returns the new page.</summary>
+        public string PostBack(params string[] values)
+        {
+            var form = new NameValueCollection();
+            foreach (var field in _fields)
+            {
+                form[field.Key] = field.Value;
+            }
+            for (int i = 0; i < values.Length; i += 2)
+            {
+                form[values[i]] = values[i + 1];
+            }
+            _client.Headers.Remove("X-MicrosoftAjax");
+            return ReadFields(Encoding.UTF8.GetString(_client.UploadValues(_url + "Default.aspx", form)));
+        }
+
+        private string ReadFields(string html)
+        {
             _fields = Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
                 .ToDictionary(a => a.Groups[1].Value, a => WebUtility.HtmlDecode(a.Groups[2].Value));
             return html;

@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using SyleZo.Tests.App;
+using ThinServer;
+
+namespace SyleZo.Tests.Examples
+{
+    /// <summary>
+    /// The controls example (build/examples/controls) served by ThinServer on 127.0.0.1 from a temp copy, as its README command does.
+    /// </summary>
+    public sealed class ControlsExample : IDisposable
+    {
+        private readonly string _site = Path.Combine(Path.GetTempPath(), "SyleZoControlsExample-" + Guid.NewGuid().ToString("N"));
+        private readonly AspxWebSite _web;
+
+        public ControlsExample()
+        {
+            UiClient.CopySite(_site, "examples/controls");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _web = ThinServerUtility.CreateServices<AspxWebSite>(_site, "127.0.0.1", port);
+            if (!_web.Start())
+            {
+                throw new InvalidOperationException("port " + port + " is in use");
+            }
+        }
+
+        /// <summary>A new browser on the example's page.</summary>
+        public UiClient Browser()
+        {
+            return new UiClient(_web.Url);
+        }
+
+        public void Dispose()
+        {
+            _web.Dispose();
+            Directory.Delete(_site, true);
+        }
+    }
+}
