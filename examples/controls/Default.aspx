@@ -11,6 +11,79 @@
     <form id="form1" runat="server">
     <ajax:ToolkitScriptManager ID="ToolkitScriptManager1" runat="server" />
     <h1>SyleZo controls example</h1>
+    <h2>ContainerButton</h2>
+    <asp:Panel ID="ButtonPanel" runat="server" BorderStyle="Solid" BorderWidth="1px" Width="260px">
+        Click anywhere in this panel.
+        <ec:extensionscontrol_containerbutton_ascx ID="PanelButton" runat="server" CommandName="Greet" CommandArgument="panel" OnClick="PanelButton_Click" OnCommand="PanelButton_Command" />
+    </asp:Panel>
+    <p><asp:Label ID="PanelButtonResult" runat="server" /></p>
+    <script runat="server">
+        // ContainerButton: clicking its Panel raises Click, then Command.
+        protected void PanelButton_Click(object sender, EventArgs e)
+        {
+            PanelButtonResult.Text = "Click";
+        }
+
+        protected void PanelButton_Command(object sender, CommandEventArgs e)
+        {
+            PanelButtonResult.Text += ", Command " + e.CommandName + " " + e.CommandArgument;
+        }
+    </script>
+
+    <h2>Pagination</h2>
+    <ec:extensionscontrol_freedatasource_ascx ID="ItemSource" runat="server" PaginationControlID="ItemPagination" OnExecuteSelected="ItemSource_ExecuteSelected" />
+    <ec:extensionscontrol_pagination_ascx ID="ItemPagination" runat="server" PagerControlID="ItemPager" OnSelectedPageChanging="ItemPagination_SelectedPageChanging" />
+    <asp:Repeater ID="ItemList" runat="server" DataSourceID="ItemSource">
+        <ItemTemplate><span class="item"><%# Container.DataItem %></span> </ItemTemplate>
+    </asp:Repeater>
+    <asp:DataPager ID="ItemPager" runat="server" PageSize="10">
+        <Fields><asp:NumericPagerField /></Fields>
+    </asp:DataPager>
+    <p><asp:Label ID="PageChanging" runat="server" /></p>
+    <script runat="server">
+        // Pagination: the data source's 25 items, 10 a page.
+        protected IEnumerable ItemSource_ExecuteSelected(DataSourceView view)
+        {
+            var items = new string[25];
+            for (int i = 0; i < items.Length; i++)
+            {
+                items[i] = "Item " + (i + 1);
+            }
+            return items;
+        }
+
+        protected void ItemPagination_SelectedPageChanging(object sender, PaginationEventArgs e)
+        {
+            PageChanging.Text = "SelectedPageChanging: page " + (e.PageIndex + 1);
+            ItemList.DataBind();
+        }
+    </script>
+
+    <h2>HolderSource and RouteManager</h2>
+    <ec:extensionscontrol_routemanager_ascx ID="Holders" runat="server" DefaultLoadName="FirstHolder" />
+    <ec:extensionscontrol_holdersource_ascx ID="FirstHolder" runat="server">
+        <HolderTemplate>
+            <p>FirstHolder is loaded. <asp:Button ID="RedirectSecond" runat="server" Text="Redirect to SecondHolder" OnClick="RedirectSecond_Click" /></p>
+        </HolderTemplate>
+    </ec:extensionscontrol_holdersource_ascx>
+    <ec:extensionscontrol_holdersource_ascx ID="SecondHolder" runat="server">
+        <HolderTemplate>
+            <p>SecondHolder is loaded. <asp:Button ID="ReloadFirst" runat="server" Text="Reload to FirstHolder" OnClick="ReloadFirst_Click" /></p>
+        </HolderTemplate>
+    </ec:extensionscontrol_holdersource_ascx>
+    <p><a href="/NoHolder/">/NoHolder/</a> names no HolderSource: the RouteManager loads its DefaultLoadName.</p>
+    <script runat="server">
+        // RouteManager: its HolderSources by route value (global.asax maps the routes).
+        protected void RedirectSecond_Click(object sender, EventArgs e)
+        {
+            Response.RedirectToManagedRoute("SecondHolder");
+        }
+
+        protected void ReloadFirst_Click(object sender, EventArgs e)
+        {
+            Response.ReloadToManagedRoute(Holders, "FirstHolder");
+        }
+    </script>
     </form>
 </body>
 </html>

@@ -850,7 +850,8 @@ namespace Extensions.Web.UI
         private IDictionary<PropertyInfo, ViewStatePropertyAttribute> GetViewStateAttributeProperties()
         {
             Dictionary<PropertyInfo, ViewStatePropertyAttribute> instance = new Dictionary<PropertyInfo, ViewStatePropertyAttribute>();
-            foreach (PropertyInfo info in GetType().GetProperties(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+            for (Type type = GetType(); type != null; type = type.BaseType) // each class's own, so a base class's private ones too
+            foreach (PropertyInfo info in type.GetProperties(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
                 object[] attributes = info.GetCustomAttributes(typeof(ViewStatePropertyAttribute), true);
                 if (attributes.Length > 0)
