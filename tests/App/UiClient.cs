@@ -16,11 +16,14 @@ namespace SyleZo.Tests.App
     {
         private readonly string _url;
         private readonly WebClient _client = new WebClient { Encoding = Encoding.UTF8 };
+        private readonly string _userAgent;
         private Dictionary<string, string> _fields;
 
-        public UiClient(string url)
+        /// <summary>userAgent: sent with every request (Mono's WebClient sends a set User-Agent once).</summary>
+        public UiClient(string url, string userAgent = null)
         {
             _url = url;
+            _userAgent = userAgent;
         }
 
         /// <summary>Copies build/site (or another built site under build/) to folder.</summary>
@@ -39,6 +42,7 @@ namespace SyleZo.Tests.App
         public string Get()
         {
             _client.Headers.Remove("X-MicrosoftAjax");
+            _client.Headers[HttpRequestHeader.UserAgent] = _userAgent;
             return ReadFields(_client.DownloadString(_url));
         }
 
@@ -55,6 +59,7 @@ namespace SyleZo.Tests.App
                 form[values[i]] = values[i + 1];
             }
             _client.Headers.Remove("X-MicrosoftAjax");
+            _client.Headers[HttpRequestHeader.UserAgent] = _userAgent;
             return ReadFields(Encoding.UTF8.GetString(_client.UploadValues(_url + "Default.aspx", form)));
         }
 
@@ -78,6 +83,7 @@ namespace SyleZo.Tests.App
                 form[values[i]] = values[i + 1];
             }
             _client.Headers["X-MicrosoftAjax"] = "Delta=true";
+            _client.Headers[HttpRequestHeader.UserAgent] = _userAgent;
             string delta = Encoding.UTF8.GetString(_client.UploadValues(_url + "Default.aspx", form));
             // The text boxes of the refreshed panels, as the browser posts them next time.
             foreach (Match text in Regex.Matches(delta, "<input type=\"text\" value=\"([^\"]*)\" name=\"([^\"]+)\""))

@@ -29,10 +29,10 @@ namespace SyleZo.Tests.Examples
             }
         }
 
-        /// <summary>A new browser on the example's page.</summary>
+        /// <summary>A new browser on the example's page; it names itself, as App_Browsers/*.browser only match a user agent.</summary>
         public UiClient Browser()
         {
-            return new UiClient(_web.Url);
+            return new UiClient(_web.Url, "Mozilla/5.0");
         }
 
         public void Dispose()

@@ -34,12 +34,18 @@ public partial class ExtensionsControl_ContextMenu : Extensions.Web.UI.UserContr
         base.OnPreRender(e);
     }
 
+    protected override void Render(HtmlTextWriter writer)
+    {
+        writer.AddAttribute(HtmlTextWriterAttribute.Class, "contextMenu");
+        writer.RenderBeginTag(HtmlTextWriterTag.Div);
+        base.Render(writer);
+        writer.RenderEndTag();
+    }
+
     protected void Page_Load(object sender, EventArgs e)
     {
         ScriptManager.RegisterClientScriptInclude(this.Page, this.GetType(), "jquery.contextmenu", this.Page.ResolveClientUrl("~/Scripts/jquery.contextmenu.r2.js"));
         ScriptManager.RegisterClientScriptInclude(this.Page, this.GetType(), "ContextMenu", this.Page.ResolveClientUrl("~/Scripts/ExtensionsControl/ContextMenu.js"));
-
-        this.UpdatePanel1.Attributes["class"] = "contextMenu";
 
         // 選單項目
         if (this.MenuTemplate != null)
