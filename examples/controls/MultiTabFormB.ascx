@@ -1,0 +1,3 @@
+<%@ Control Language="C#" %>
+<%-- The MultiTabForm example's form from LoadControlPath. --%>
+Note: <asp:TextBox ID="NoteBox" runat="server" />
