@@ -155,6 +155,7 @@
         {
             CacheLabel.Text = CacheText.Text;
         }
+    </script>
 
     <h2>MultiTabForm</h2>
     <asp:UpdatePanel ID="MultiTabFormPanel" runat="server"><ContentTemplate>
