@@ -6,8 +6,8 @@
 <html>
 <head runat="server">
     <title>SyleZo controls example</title>
-    <link href="Content/ExtensionsControl/ContextMenu.css" rel="stylesheet" />
-    <script src="Scripts/jquery.min.js"></script>
+    <link href="/Content/ExtensionsControl/ContextMenu.css" rel="stylesheet" />
+    <script src="/Scripts/jquery.min.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">

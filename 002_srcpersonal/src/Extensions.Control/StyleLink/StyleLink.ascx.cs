@@ -20,7 +20,7 @@ public partial class ExtensionsControl_StyleLink : Extensions.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!this.IsPostBack)
+        if (!ScriptManager.GetCurrent(this.Page).IsInAsyncPostBack) // a full postback renders the page anew
         {
             ScriptManager.RegisterClientScriptInclude(this.Page, this.GetType(), "StyleLink", this.Page.ResolveClientUrl("~/Scripts/ExtensionsControl/StyleLink.js"));
         }
