@@ -40,6 +40,12 @@ namespace AjaxControlToolkit
             get { return Controls; }
         }
 
+        // As the toolkit's: binds to its own DataSource (none here), not its panes
+        public override void DataBind()
+        {
+            OnDataBinding(EventArgs.Empty);
+        }
+
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using System.Xml;
 using SyleZo.Service.Client.DataService;
 using SyleZo.Tests.Service;
 using ThinServer;
@@ -75,6 +76,22 @@ namespace SyleZo.Tests.App
             string added = _ui.AsyncPostBack(Module + "UpdatePanel1", Module + "Button2", Module + "Button2", "Save", Module + "TextBox1", name, Module + "TextBox2", Path.GetTempPath());
             Assert.Contains(name, added);
             Assert.Equal(Path.GetTempPath().TrimEnd('/') + "/", _data.GetWebSiteByName(name).WebPath);
+        }
+
+        [Fact]
+        public void DeleteAsksThenRefreshesTheList()
+        {
+            string name = "site" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _data.InsertWebSite(name, Path.GetTempPath(), "0");
+            string link = "ServerList1$TreeAccordion1$c_" + name + XmlConvert.EncodeName(_data.GetWebSiteByName(name).WebID.ToString()) + "$LinkButton4";
+
+            // the confirm is the link's only onclick (the binding leaves no OnClick="" before it)
+            Assert.Contains("id=\"" + link.Replace('$', '_') + "\" onclick=\"return confirm(&#39;Delete this site?&#39;);\"", _ui.Get());
+
+            string list = _ui.AsyncPostBack("ServerList1$TreeAccordion1$UpdatePanel1", link, "__EVENTTARGET", link);
+            Assert.Contains("|panelsToRefreshIDs||container|", list);
+            Assert.DoesNotContain(name, list);
+            Assert.False(_data.CheckWebSiteWebName(name));
         }
     }
 }

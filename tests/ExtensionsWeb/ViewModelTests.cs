@@ -84,6 +84,43 @@ namespace SyleZo.Tests.ExtensionsWeb
         }
     }
 
+    public class CheckViewModel : Extensions.Web.UI.UserControl
+    {
+        public bool Checked { get; set; } = true;
+        public string Saved { get; set; }
+
+        public void Save(object sender, EventArgs e)
+        {
+            Saved = "saved " + Checked;
+        }
+    }
+
+    /// <summary>A check box added at Load (as PluralHolder adds a dialog's controls): the page's first post data pass misses it.</summary>
+    public class CheckPage : FormPage
+    {
+        private readonly CheckBox _check = new CheckBox { ID = "Check" };
+
+        protected override void Build(Control form)
+        {
+            var view = new TextControl { ID = "View" };
+            view.InitializeAsUserControl(this);
+            var save = new Button { ID = "Save" };
+            var saved = new Label { ID = "Saved" };
+            ((IAttributeAccessor)_check).SetAttribute("Checked", Convert.ToString(view.PropertyBinding<bool>(_check, typeof(CheckBox), "Checked", "Checked"))); // as the generated classes do
+            view.PropertyBinding(saved, typeof(Label), "Text", "Saved");
+            view.EventBinding(save, typeof(Button), "Click", "Save");
+            foreach (Control control in new Control[] { new CheckViewModel { ID = "ViewModel" }, save, saved })
+                view.Controls.Add(control);
+            form.Controls.Add(view);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            FindControl("View").Controls.Add(_check);
+        }
+    }
+
     public class ViewModelTests
     {
         private static string Value(string html, string id)
@@ -104,6 +141,19 @@ namespace SyleZo.Tests.ExtensionsWeb
             html = AspNetSite.Post("/ViewModelPage.aspx", html, "View$Name", "Bob", "View$Go", "Go");
             Assert.Equal("BOB", Value(html, "View_Name"));
             Assert.Equal("Hello Bob", Value(html, "View_Greeting"));
+        }
+
+        [Fact]
+        public void UntickedBoxReachesTheViewModelBeforeTheClick()
+        {
+            string html = AspNetSite.Get("/CheckPage.aspx");
+            Assert.Contains("checked=\"checked\"", html);
+
+            // an unticked box posts no value: the box that asked for post data in the last response is read at Load
+            html = AspNetSite.Post("/CheckPage.aspx", html, "View$Save", "Save");
+            Assert.Equal("saved False", Value(html, "View_Saved"));
+            // and it is shown unticked: no Checked="False" left by the binding expression
+            Assert.DoesNotContain("checked", Regex.Match(html, "<input[^>]*View_Check[^>]*>").Value, StringComparison.OrdinalIgnoreCase);
         }
 
         [Fact]

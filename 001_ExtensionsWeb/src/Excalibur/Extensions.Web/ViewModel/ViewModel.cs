@@ -23,7 +23,7 @@ namespace System.Web.UI
     public static class ViewModel
     {
         private static Getter<Page, NameValueCollection> GetRequestValueCollection = new ComponentOperator().GetFieldGetter<Page, NameValueCollection>("_requestValueCollection");
-        private static Getter<Page, IList> GetControlsRequiringPostBack = new ComponentOperator().GetFieldGetter<Page, IList>(typeof(Page).GetField("_controlsRequiringPostBack", BindingFlags.Instance | BindingFlags.NonPublic) != null ? "_controlsRequiringPostBack" : "_requiresPostBack"); // Mono: List<string> _requiresPostBack
+        private static Getter<Page, IList> GetControlsRequiringPostBack = new ComponentOperator().GetFieldGetter<Page, IList>(typeof(Page).GetField("_controlsRequiringPostBack", BindingFlags.Instance | BindingFlags.NonPublic) != null ? "_controlsRequiringPostBack" : "_requiresPostBackCopy"); // Mono: List<string> _requiresPostBackCopy, restored from view state
 
         public enum BindingType
         {
@@ -630,6 +630,11 @@ namespace System.Web.UI
 
         private static void Binding(BindingArgs bindingArgs)
         {
+            if (bindingArgs.Control is WebControl && bindingArgs.DescriptorType != DescriptorType.Attribute)
+            {
+                // Mono renders the attribute the binding expression leaves (OnClick="", Checked="False")
+                bindingArgs.Control.Init += (s, e) => ((WebControl)bindingArgs.Control).Attributes.Remove((bindingArgs.DescriptorType == DescriptorType.Event ? "On" : "") + bindingArgs.Name);
+            }
             switch (bindingArgs.DescriptorType)
             {
                 case DescriptorType.Event:
