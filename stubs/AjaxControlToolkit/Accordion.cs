@@ -40,7 +40,7 @@ namespace AjaxControlToolkit
             get { return Controls; }
         }
 
-        // As the toolkit's: binds to its own DataSource (none here), not its panes
+        // Binds itself only, not its panes: its owner rebuilds them from new data (TreeAccordion.LoadTree)
         public override void DataBind()
         {
             OnDataBinding(EventArgs.Empty);
