@@ -101,14 +101,14 @@
                 text += ", Add: Count " + ((System.Collections.Generic.Dictionary<string, object>)result.First)["Count"];
             }
             FlashResult.Text = text + " (RemoteID " + result.Second + ")";
-            // A Start of 10 makes the control set Big, a name its Create did not set.
+            // An "Add" from Count 9 makes the control set Big, a name its Create did not set.
             try
             {
-                service.ListenEvent("~/FlashCounter.ascx", null, "$Create", new System.Collections.Generic.Dictionary<string, object> { { "Start", 10 } });
+                service.ListenEvent("~/FlashCounter.ascx", (string)result.Second, "Add", new System.Collections.Generic.Dictionary<string, object> { { "Count", 9 } });
             }
             catch (Flash.Web.UI.FlashValueException ex)
             {
-                FlashError.Text = "$Create with Start 10: " + ex.GetType().Name + ": " + ex.Message;
+                FlashError.Text = "Add from Count 9: " + ex.GetType().Name + ": " + ex.Message;
             }
         }
     </script>

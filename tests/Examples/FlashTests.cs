@@ -21,7 +21,7 @@ namespace SyleZo.Tests.Examples
             browser.Get();
             string page = browser.PostBack("FlashRun", "Run the Flash client");
             Assert.Contains("$Create: Count 1, Add: Count 2, Add: Count 3", page);
-            Assert.Contains("FlashValueException: FlashValue 'Big' not from control creating.", page);
+            Assert.Contains("Add from Count 9: FlashValueException: FlashValue 'Big' not from control creating.", page);
         }
     }
 }

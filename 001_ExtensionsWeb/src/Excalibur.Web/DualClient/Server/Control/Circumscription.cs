@@ -1,12 +1,14 @@
 using System.Collections.Generic;
+using System.Web.UI;
 
 namespace Flash.Web.UI
 {
-	/// <summary>Limits the form values a Flash <see cref="UserControl"/> may use to the names it set while it was created.</summary>
+	/// <summary>Limits the form values a Flash <see cref="UserControl"/> may use to the names it set while it was created (kept in its view state, so for its later events too).</summary>
 	internal class Circumscription
 	{
+		private static Extensions.Linq.Getter<Control, StateBag> ViewStateGetter = new Extensions.Linq.ComponentOperator().GetPropertyGetter<Control, StateBag>("ViewState");
+
 		private readonly UserControl _control;
-		private readonly HashSet<string> _names = new HashSet<string>();
 
 		public Circumscription(UserControl control)
 		{
@@ -15,9 +17,19 @@ namespace Flash.Web.UI
 
 		public bool IsRecording { get; private set; }
 
+		private List<string> Names
+		{
+			get
+			{
+				var names = new Extensions.Linq.ComponentOperator().GetProperty<Control, StateBag>(_control, ViewStateGetter)["ValueNames"] as string[];
+				return new List<string>(names ?? new string[0]);
+			}
+			set { new Extensions.Linq.ComponentOperator().GetProperty<Control, StateBag>(_control, ViewStateGetter)["ValueNames"] = value.ToArray(); }
+		}
+
 		public void BeginRecord()
 		{
-			_names.Clear();
+			Names = new List<string>();
 			IsRecording = true;
 		}
 
@@ -28,13 +40,21 @@ namespace Flash.Web.UI
 
 		public void RecordValueName(string name)
 		{
-			_names.Add(name);
+			List<string> names = Names;
+			if (!names.Contains(name))
+			{
+				names.Add(name);
+				Names = names;
+			}
 		}
 
 		/// <summary>Whether the value name may be used: always while recording, else only a recorded one (when any was recorded).</summary>
 		public bool CheckValueName(string name)
 		{
-			return IsRecording || _names.Count == 0 || _names.Contains(name);
+			if (IsRecording)
+				return true;
+			List<string> names = Names;
+			return names.Count == 0 || names.Contains(name);
 		}
 	}
 }
