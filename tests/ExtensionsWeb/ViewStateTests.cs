@@ -7,7 +7,7 @@ namespace SyleZo.Tests.ExtensionsWeb
     public class CounterControl : TextControl
     {
         [ViewStateProperty]
-        public int Loads { get; set; }
+        private int Loads { get; set; }
 
         [ViewStateProperty("first")]
         public string Label { get; set; }
@@ -21,11 +21,16 @@ namespace SyleZo.Tests.ExtensionsWeb
         }
     }
 
+    // As an ASP.*_ascx class derives from its code-behind: the base's private property still round-trips.
+    public class GeneratedCounterControl : CounterControl
+    {
+    }
+
     public class ViewStatePage : FormPage
     {
         protected override void Build(Control form)
         {
-            form.Controls.Add(new CounterControl { ID = "Counter" });
+            form.Controls.Add(new GeneratedCounterControl { ID = "Counter" });
         }
     }
 
