@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.Xml;
 using SyleZo.Service.Client.DataService;
@@ -25,11 +23,7 @@ namespace SyleZo.Tests.App
         public SiteTests(ServiceProgram program)
         {
             UiClient.CopySite(_site);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _web = ThinServerUtility.CreateServices<AspxWebSite>(_site, "127.0.0.1", port);
+            _web = ThinServerUtility.CreateServices<AspxWebSite>(_site, "127.0.0.1", Ports.Free());
             _web.LanguageFile = Path.Combine(_site, "Language", "en-US.ini");
             Assert.True(_web.Start());
             _ui = new UiClient(_web.Url);

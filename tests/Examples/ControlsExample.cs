@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using SyleZo.Tests.App;
 using ThinServer;
 
@@ -18,10 +16,7 @@ namespace SyleZo.Tests.Examples
         public ControlsExample()
         {
             UiClient.CopySite(_site, "examples/controls");
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = Ports.Free();
             _web = ThinServerUtility.CreateServices<AspxWebSite>(_site, "127.0.0.1", port);
             if (!_web.Start())
             {

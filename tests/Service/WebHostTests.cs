@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using SyleZo.Service.Client.DataService;
 using SyleZo.Service.Client.ManagementService;
@@ -22,15 +21,6 @@ namespace SyleZo.Tests.Service
         {
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private int InsertSite(string name, string html, int port)
         {
             string folder = Path.Combine(Path.GetTempPath(), "SyleZoWebHostTests-" + Guid.NewGuid().ToString("N"));
@@ -45,7 +35,7 @@ namespace SyleZo.Tests.Service
         [Fact]
         public void SitesStartOnTheirPortSwitchWhenBusyAndStop()
         {
-            int port = FreePort();
+            int port = Ports.Free();
             Setting setting = _data.GetSetting();
             _data.UpdateSetting(true, false, setting.ClientGUID, setting.ServerHostName, setting.ServerPort);
 
@@ -76,11 +66,11 @@ namespace SyleZo.Tests.Service
         [Fact]
         public void StartAnswersSuccessLocalWhenTheRelayIsNotListening()
         {
-            int port = FreePort();
+            int port = Ports.Free();
             Setting setting = _data.GetSetting();
             _data.UpdateSetting(true, true, setting.ClientGUID, "127.0.0.1", port);
 
-            int webID = InsertSite("Local", "<h1>local</h1>", FreePort());
+            int webID = InsertSite("Local", "<h1>local</h1>", Ports.Free());
             try
             {
                 Assert.Equal(StartServerResultType.SuccessLocal, _management.StartServer(webID));

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using ThinServer;
 using Xunit;
 
@@ -27,22 +26,13 @@ namespace SyleZo.Tests.ThinServer
             Directory.Delete(this._dir, true);
         }
 
-        private static int GetFreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         [Fact]
         public void ServesHtmlAndAspxFoldersTranslated()
         {
-            int port = GetFreePort();
+            int port = Ports.Free();
             var client = new WebClient();
             using (var html = ThinServerUtility.CreateServices<HtmlWebSite>(Path.Combine(this._dir, "html"), "127.0.0.1", port))
-            using (var aspx = ThinServerUtility.CreateServices<AspxWebSite>(Path.Combine(this._dir, "aspx"), "127.0.0.1", GetFreePort()))
+            using (var aspx = ThinServerUtility.CreateServices<AspxWebSite>(Path.Combine(this._dir, "aspx"), "127.0.0.1", Ports.Free()))
             {
                 html.LanguageFile = aspx.LanguageFile = Path.Combine(this._dir, "lang.ini");
                 html.ShowDirectoryPage = true;
