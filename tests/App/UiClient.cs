@@ -49,18 +49,8 @@ namespace SyleZo.Tests.App
         /// <summary>A full postback of the page's form as the browser sends it; returns the new page.</summary>
         public string PostBack(params string[] values)
         {
-            var form = new NameValueCollection();
-            foreach (var field in _fields)
-            {
-                form[field.Key] = field.Value;
-            }
-            for (int i = 0; i < values.Length; i += 2)
-            {
-                form[values[i]] = values[i + 1];
-            }
             _client.Headers.Remove("X-MicrosoftAjax");
-            _client.Headers[HttpRequestHeader.UserAgent] = _userAgent;
-            return ReadFields(Encoding.UTF8.GetString(_client.UploadValues(_url + "Default.aspx", form)));
+            return ReadFields(Upload(new NameValueCollection(), values));
         }
 
         private string ReadFields(string html)
@@ -73,18 +63,8 @@ namespace SyleZo.Tests.App
         /// <summary>An UpdatePanel postback as the browser sends it; returns the partial response.</summary>
         public string AsyncPostBack(string panel, string target, params string[] values)
         {
-            var form = new NameValueCollection { { "ToolkitScriptManager1", panel + "|" + target }, { "__ASYNCPOST", "true" } };
-            foreach (var field in _fields.Where(a => a.Key != "__EVENTTARGET"))
-            {
-                form[field.Key] = field.Value;
-            }
-            for (int i = 0; i < values.Length; i += 2)
-            {
-                form[values[i]] = values[i + 1];
-            }
             _client.Headers["X-MicrosoftAjax"] = "Delta=true";
-            _client.Headers[HttpRequestHeader.UserAgent] = _userAgent;
-            string delta = Encoding.UTF8.GetString(_client.UploadValues(_url + "Default.aspx", form));
+            string delta = Upload(new NameValueCollection { { "ToolkitScriptManager1", panel + "|" + target }, { "__ASYNCPOST", "true" } }, values);
             // The text boxes of the refreshed panels, as the browser posts them next time.
             foreach (Match text in Regex.Matches(delta, "<input type=\"text\" value=\"([^\"]*)\" name=\"([^\"]+)\""))
             {
@@ -95,6 +75,21 @@ namespace SyleZo.Tests.App
                 _fields[hidden.Groups[1].Value] = hidden.Groups[2].Value;
             }
             return delta;
+        }
+
+        // The page's hidden fields (but __EVENTTARGET) and the values, added to form and posted to the page.
+        private string Upload(NameValueCollection form, string[] values)
+        {
+            foreach (var field in _fields.Where(a => a.Key != "__EVENTTARGET"))
+            {
+                form[field.Key] = field.Value;
+            }
+            for (int i = 0; i < values.Length; i += 2)
+            {
+                form[values[i]] = values[i + 1];
+            }
+            _client.Headers[HttpRequestHeader.UserAgent] = _userAgent;
+            return Encoding.UTF8.GetString(_client.UploadValues(_url + "Default.aspx", form));
         }
     }
 }
