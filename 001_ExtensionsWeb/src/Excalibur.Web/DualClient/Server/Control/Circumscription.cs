@@ -6,8 +6,6 @@ namespace Flash.Web.UI
 	/// <summary>Limits the form values a Flash <see cref="UserControl"/> may use to the names it set while it was created (kept in its view state, so for its later events too).</summary>
 	internal class Circumscription
 	{
-		private static Extensions.Linq.Getter<Control, StateBag> ViewStateGetter = new Extensions.Linq.ComponentOperator().GetPropertyGetter<Control, StateBag>("ViewState");
-
 		private readonly UserControl _control;
 
 		public Circumscription(UserControl control)
@@ -17,14 +15,16 @@ namespace Flash.Web.UI
 
 		public bool IsRecording { get; private set; }
 
+		// The recorded names, in the control's view state (the same getter UserControl tracks it with).
 		private List<string> Names
 		{
-			get
-			{
-				var names = new Extensions.Linq.ComponentOperator().GetProperty<Control, StateBag>(_control, ViewStateGetter)["ValueNames"] as string[];
-				return new List<string>(names ?? new string[0]);
-			}
-			set { new Extensions.Linq.ComponentOperator().GetProperty<Control, StateBag>(_control, ViewStateGetter)["ValueNames"] = value.ToArray(); }
+			get { return new List<string>(ViewState["ValueNames"] as string[] ?? new string[0]); }
+			set { ViewState["ValueNames"] = value.ToArray(); }
+		}
+
+		private StateBag ViewState
+		{
+			get { return new Extensions.Linq.ComponentOperator().GetProperty<Control, StateBag>(_control, UserControl.ViewStateGetter); }
 		}
 
 		public void BeginRecord()

@@ -356,7 +356,7 @@ namespace Flash.Web.UI
         private delegate void LoadViewStateExtension(System.Web.UI.Control control, object savedState);
 		private delegate object SaveViewStateExtension(System.Web.UI.Control control);
 
-        private static Extensions.Linq.Getter<System.Web.UI.Control, System.Web.UI.StateBag> ViewStateGetter = new Extensions.Linq.ComponentOperator().GetPropertyGetter<System.Web.UI.Control, System.Web.UI.StateBag>("ViewState");
+        internal static Extensions.Linq.Getter<System.Web.UI.Control, System.Web.UI.StateBag> ViewStateGetter = new Extensions.Linq.ComponentOperator().GetPropertyGetter<System.Web.UI.Control, System.Web.UI.StateBag>("ViewState");
 
         private static SaveViewStateExtension SaveViewStateExtensionMethod = new Extensions.Linq.ComponentOperator().ConvertToExtensionMethod<System.Web.UI.Control, UserControl.SaveViewStateExtension>("SaveViewState", null, BindingFlags.Instance | BindingFlags.NonPublic);
         private static LoadViewStateExtension LoadViewStateExtensionMethod = new Extensions.Linq.ComponentOperator().ConvertToExtensionMethod<System.Web.UI.Control, UserControl.LoadViewStateExtension>("LoadViewState", new Type[] { typeof(object) }, BindingFlags.Instance | BindingFlags.NonPublic);
