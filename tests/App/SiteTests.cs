@@ -87,5 +87,19 @@ namespace SyleZo.Tests.App
             Assert.DoesNotContain(name, list);
             Assert.False(_data.CheckWebSiteWebName(name));
         }
+
+        [Fact]
+        public void AnErrorInAPartialPostBackReachesTheBrowser()
+        {
+            string name = "site" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            _data.InsertWebSite(name, Path.GetTempPath(), "0");
+            int webID = _data.GetWebSiteByName(name).WebID;
+            string edit = "ServerList1$TreeAccordion1$c_" + name + XmlConvert.EncodeName(webID.ToString()) + "$LinkButton3";
+            _ui.Get();
+            _data.DeleteWebSite(webID);
+
+            // the site is gone when Edit asks for it: the error delta, not an empty 500 from the refresh filter
+            Assert.Contains("|error|500|", _ui.AsyncPostBack("ServerList1$TreeAccordion1$UpdatePanel1", edit, "__EVENTTARGET", edit));
+        }
     }
 }

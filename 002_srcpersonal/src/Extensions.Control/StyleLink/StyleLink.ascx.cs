@@ -20,7 +20,8 @@ public partial class ExtensionsControl_StyleLink : Extensions.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!ScriptManager.GetCurrent(this.Page).IsInAsyncPostBack) // a full postback renders the page anew
+        ScriptManager manager = ScriptManager.GetCurrent(this.Page);
+        if (manager == null || !manager.IsInAsyncPostBack) // a full postback renders the page anew
         {
             ScriptManager.RegisterClientScriptInclude(this.Page, this.GetType(), "StyleLink", this.Page.ResolveClientUrl("~/Scripts/ExtensionsControl/StyleLink.js"));
         }

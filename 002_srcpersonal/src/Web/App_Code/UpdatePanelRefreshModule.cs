@@ -103,7 +103,10 @@ public class UpdatePanelRefreshModule : IHttpModule
         public override void Close()
         {
             byte[] bytes = _encoding.GetBytes(Rewrite(_encoding.GetString(ToArray())));
-            _output.Write(bytes, 0, bytes.Length);
+            if (bytes.Length > 0) // empty when Mono wrote an error response past the filter
+            {
+                _output.Write(bytes, 0, bytes.Length);
+            }
             _output.Close();
             base.Close();
         }
