@@ -25,6 +25,8 @@ namespace SyleZo.WebHost {
                 service.Closed.WaitOne();
                 host.Close();
             }
+            // Mono at times waits forever on an idle thread pool worker once Main returns.
+            Environment.Exit(0);
         }
     }
 }

@@ -32,6 +32,8 @@ namespace SyleZo.Service {
             management.StopAllServer();
             managementHost.Close();
             dataHost.Close();
+            // Mono at times waits forever on an idle thread pool worker once Main returns.
+            Environment.Exit(0);
         }
 
         /// <summary>
