@@ -64,17 +64,26 @@ namespace SyleZo
                 case "GetWebSiteIsOpen":
                     try
                     {
-                        return (HostService(query).GetServerHomePageUrl() != null).ToString();
+                        using (var client = HostService(query))
+                        {
+                            return (client.GetServerHomePageUrl() != null).ToString();
+                        }
                     }
                     catch (CommunicationException)
                     {
                         return false.ToString();
                     }
                 case "OpenServerHomePage":
-                    Open(HostService(query).GetServerHomePageUrl());
+                    using (var client = HostService(query))
+                    {
+                        Open(client.GetServerHomePageUrl());
+                    }
                     return string.Empty;
                 case "OpenServerFilePath":
-                    Open(HostService(query).GetServerFilePath());
+                    using (var client = HostService(query))
+                    {
+                        Open(client.GetServerFilePath());
+                    }
                     return string.Empty;
                 default:
                     return null;

@@ -404,11 +404,11 @@ public class ExtensionsControl_TreeAccordion : Extensions.Web.UI.UserControl {
 
                         string cleanValue = XmlConvert.EncodeName(value);
 
-                        if (cleanValue != currElement.Name && cleanValue != "" && currElement.Element(cleanValue) == null) {
+                        if (cleanValue != "" && cleanValue != currElement.Name && currElement.Element(cleanValue) == null) {
                             currElement.Add(new XElement(cleanValue, new XAttribute("column", customPropertyCollection[i].Name), new XAttribute("rowIndex", rowIndex.ToString()), new XAttribute("value", value)));
                             rowIndex++;
                         }
-                        if (cleanValue != currElement.Name) {
+                        if (cleanValue != "" && cleanValue != currElement.Name) {
                             currElement = currElement.Element(cleanValue);
                         }
                     }

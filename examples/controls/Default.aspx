@@ -101,10 +101,11 @@
                 text += ", Add: Count " + ((System.Collections.Generic.Dictionary<string, object>)result.First)["Count"];
             }
             FlashResult.Text = text + " (RemoteID " + result.Second + ")";
-            // An "Add" from Count 9 makes the control set Big, a name its Create did not set.
+            // An "Add" from Count 9 makes the control flag Big, a name its Create set.
             try
             {
-                service.ListenEvent("~/FlashCounter.ascx", (string)result.Second, "Add", new System.Collections.Generic.Dictionary<string, object> { { "Count", 9 } });
+                var big = (System.Collections.Generic.Dictionary<string, object>)service.ListenEvent("~/FlashCounter.ascx", (string)result.Second, "Add", new System.Collections.Generic.Dictionary<string, object> { { "Count", 9 } }).First;
+                FlashError.Text = "Add from Count 9: Count " + big["Count"] + ", Big " + big["Big"];
             }
             catch (Flash.Web.UI.FlashValueException ex)
             {

@@ -12,6 +12,7 @@ public partial class FlashCounter : Flash.Web.UI.UserControl
 	private void FlashCounter_Create(object sender, EventArgs e)
 	{
 		FormState["Count"] = FormState["Start"] ?? 1;
+		FormState["Big"] = false;
 		Listen["Add"].Listen += FlashCounter_Add;
 	}
 
@@ -21,7 +22,7 @@ public partial class FlashCounter : Flash.Web.UI.UserControl
 		FormState["Count"] = (int)FormState["Count"] + 1;
 	}
 
-	// after each event: a Count from 10 on is also flagged Big, a name Create did not set
+	// after each event: a Count from 10 on is also flagged Big
 	protected override void OnRender(FlashEventArgs e)
 	{
 		if ((int)FormState["Count"] >= 10)

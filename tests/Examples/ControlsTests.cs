@@ -104,13 +104,13 @@ namespace SyleZo.Tests.Examples
         }
 
         [Fact]
-        public void CreateThenAddTwiceChangesTheValueAndAnUnsetNameIsRefused()
+        public void CreateThenAddTwiceChangesTheValueAndASetNameIsUsedLater()
         {
             var browser = _example.Browser();
             browser.Get();
             string page = browser.PostBack("FlashRun", "Run the Flash client");
             Assert.Contains("$Create: Count 1, Add: Count 2, Add: Count 3", page);
-            Assert.Contains("Add from Count 9: FlashValueException: FlashValue 'Big' not from control creating.", page);
+            Assert.Contains("Add from Count 9: Count 10, Big True", page);
         }
     }
 }

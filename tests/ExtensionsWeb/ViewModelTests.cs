@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -13,6 +15,7 @@ namespace SyleZo.Tests.ExtensionsWeb
     {
         public string Name { get; set; }
         public string Greeting { get; set; }
+        public List<List<Site>> Groups { get; } = new List<List<Site>> { new List<Site>(), new List<Site> { new Site("d", 4) } };
 
         protected override void OnLoad(EventArgs e)
         {
@@ -48,6 +51,7 @@ namespace SyleZo.Tests.ExtensionsWeb
     public class GreeterView : TextControl
     {
         public TestDataSource Source;
+        public TestDataSource Table;
 
         protected override void FrameworkInitialize()
         {
@@ -57,11 +61,22 @@ namespace SyleZo.Tests.ExtensionsWeb
             var go = new Button { ID = "Go" };
             Source = new TestDataSource { ID = "Source" };
             var grid = new GridView { ID = "Grid", DataSourceID = "Source" };
+            var group = new Label { ID = "Group" };
+            Table = new TestDataSource { ID = "Table" };
+            Table.ExecuteSelected += view =>
+            {
+                var table = new DataTable();
+                table.Columns.Add("Name");
+                foreach (string row in new[] { "b", "a", "c" })
+                    table.Rows.Add(row);
+                return table.DefaultView;
+            };
+            this.PropertyBinding(group, typeof(Label), "Text", "Groups[1][0].Name");
             this.PropertyBinding(name, typeof(TextBox), "Text", "Name");
             this.PropertyBinding(greeting, typeof(Label), "Text", "Greeting");
             this.EventBinding(go, typeof(Button), "Click", "Greet");
             this.EventBinding(Source, typeof(TestDataSource), "ExecuteSelected", "GetSites");
-            foreach (Control control in new Control[] { new GreeterViewModel { ID = "ViewModel" }, name, greeting, go, Source, grid })
+            foreach (Control control in new Control[] { new GreeterViewModel { ID = "ViewModel" }, name, greeting, go, Source, grid, group, Table })
                 Controls.Add(control);
         }
 
@@ -71,6 +86,9 @@ namespace SyleZo.Tests.ExtensionsWeb
             // AutoSort orders the selected data by the sort expression's property
             ((IDataSource)Source).GetView("").Select(new DataSourceSelectArguments("Port DESC"),
                 data => Text = "sorted=" + string.Join(",", data.Cast<Site>().Select(a => a.Name)) + ";rows=" + Source.GetTotalRowCount(null));
+            // and a table view's rows by the column
+            ((IDataSource)Table).GetView("").Select(new DataSourceSelectArguments("Name DESC"),
+                data => Text += ";table=" + string.Join(",", data.Cast<DataRowView>().Select(a => a["Name"])));
         }
     }
 
@@ -136,6 +154,8 @@ namespace SyleZo.Tests.ExtensionsWeb
             string html = AspNetSite.Get("/ViewModelPage.aspx");
             Assert.Equal("Ann", Value(html, "View_Name"));
             Assert.Equal("", Value(html, "View_Greeting"));
+            // a path through two indexers
+            Assert.Equal("d", Value(html, "View_Group"));
 
             // the posted text reaches the view model, the bound Click runs Greet, the changed values come back
             html = AspNetSite.Post("/ViewModelPage.aspx", html, "View$Name", "Bob", "View$Go", "Go");
@@ -164,7 +184,19 @@ namespace SyleZo.Tests.ExtensionsWeb
             // the GridView bound to the data source shows the view model's rows in their order
             var cells = Regex.Matches(html, "<td>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value);
             Assert.Equal(new[] { "b", "2", "a", "1", "c", "3" }, cells);
-            Assert.Contains("[View:sorted=c,b,a;rows=3]", html);
+            Assert.Contains("[View:sorted=c,b,a;rows=3;table=c,b,a]", html);
+        }
+
+        [Fact]
+        public void ValuesConvertToANullableEnumAndNoExtensionsSectionMeansNoPaths()
+        {
+            bool done;
+            Assert.Equal(DayOfWeek.Friday, new ConvertibleTypeConverter(typeof(DayOfWeek?)).Convert("Friday", out done));
+            Assert.True(done);
+
+            // outside a request, without an "extensions" section (as the page compiler meets it)
+            var paths = typeof(CachePage.ExtensionsConfigSection).GetMethod("GetCachePageDisabledViewModelMakerPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Assert.Empty((List<string>)paths);
         }
     }
 }

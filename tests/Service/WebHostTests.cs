@@ -1,8 +1,11 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.ServiceModel;
+using System.Threading;
 using SyleZo.Service.Client.DataService;
+using SyleZo.Service.Client.HostService;
 using SyleZo.Service.Client.ManagementService;
 using Xunit;
 
@@ -60,6 +63,42 @@ namespace SyleZo.Tests.Service
             {
                 _management.StopServer(first);
                 _management.StopServer(second);
+            }
+        }
+
+        [Fact]
+        public void AFailedStartLeavesNoHostAndAHostThatEndedIsStartedAgain()
+        {
+            int port = Ports.Free();
+            Setting setting = _data.GetSetting();
+            _data.UpdateSetting(true, false, setting.ClientGUID, setting.ServerHostName, setting.ServerPort);
+            int webID = InsertSite("Again", "<h1>again</h1>", port);
+            _data.UpdateWebSite(webID, "Again", _data.GetWebSite(webID).WebPath, "0", "*", port, false, null);
+            Func<SyleZoHostServiceClient> host = () => new SyleZoHostServiceClient(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID + "/SyleZoHostService"));
+
+            var busy = new TcpListener(IPAddress.Any, port);
+            busy.Start();
+            try
+            {
+                // the port is taken and may not be switched: the host started for it does not stay
+                Assert.Equal(StartServerResultType.Fail, _management.StartServer(webID));
+                Assert.ThrowsAny<CommunicationException>(() => host().GetServerFilePath());
+                busy.Stop();
+
+                Assert.Equal(StartServerResultType.Success, _management.StartServer(webID));
+                host().CloseWebSite();
+                while (Record.Exception(() => host().GetServerFilePath()) == null)
+                    Thread.Sleep(100);
+                Thread.Sleep(1000);
+
+                // it ended by itself: Start starts it again
+                Assert.Equal(StartServerResultType.Success, _management.StartServer(webID));
+                Assert.Equal("<h1>again</h1>", new WebClient().DownloadString("http://127.0.0.1:" + port + "/"));
+            }
+            finally
+            {
+                busy.Stop();
+                _management.StopServer(webID);
             }
         }
 

@@ -44,6 +44,11 @@ namespace SyleZo.Tests.ThinServer
                 var missing = Assert.Throws<WebException>(() => client.DownloadString("http://127.0.0.1:" + port + "/none.html"));
                 Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)missing.Response).StatusCode);
 
+                // a request whose handling fails is ended, and the server goes on
+                html.Responding += (s, e) => { if (e.Path == "sub/a.txt") throw new InvalidOperationException("responding"); };
+                Assert.Throws<WebException>(() => client.DownloadString("http://127.0.0.1:" + port + "/sub/a.txt"));
+                Assert.Equal("<p>Bonjour Title</p>", client.DownloadString("http://127.0.0.1:" + port + "/"));
+
                 var busy = ThinServerUtility.CreateServices<HtmlWebSite>(Path.Combine(this._dir, "html"), "127.0.0.1", port);
                 Assert.False(busy.Start());
 

@@ -41,11 +41,12 @@ namespace SyleZo.Service {
         /// <returns>回傳啟動的結果狀態。</returns>
         public StartServerResultType StartServer(int webID) {
 
-            if (_workDictionary.ContainsKey(webID)) {
+            if (_workDictionary.ContainsKey(webID) && !_workDictionary[webID].HasExited) {
                 // 如果已經存在於紀錄表，則回應啟動成功。
                 return StartServerResultType.Success;
             }
 
+            Process process = null;
             try {
                 var webSite = _context.GetWebSite(webID);
 
@@ -54,7 +55,7 @@ namespace SyleZo.Service {
                     return StartServerResultType.PathNotExist;
                 }
 
-                Process process = new Process();
+                process = new Process();
                 process.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SyleZo.WebHost.exe");
                 process.StartInfo.Arguments = webID.ToString();
                 process.StartInfo.UseShellExecute = false;
@@ -64,8 +65,9 @@ namespace SyleZo.Service {
                 var networkNamedPipeBinding = new NetNamedPipeBinding();
                 networkNamedPipeBinding.OpenTimeout = new TimeSpan(0, 0, 5);
                 SyleZoHostServiceClient client = new SyleZoHostServiceClient(networkNamedPipeBinding, new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
-                // 等待建立通訊連線。
-                while (client.State != CommunicationState.Opened) {
+                // 等待建立通訊連線 (主機結束或 30 秒後放棄)。
+                var openDeadline = DateTime.Now.AddSeconds(30);
+                while (client.State != CommunicationState.Opened && !process.HasExited && DateTime.Now < openDeadline) {
                     // 如果連線狀態不是「建立中」，則以透過通訊頻道「開啟」的方式開啟連線狀態。
                     if (client.State != CommunicationState.Opening)
                         try {
@@ -111,7 +113,7 @@ namespace SyleZo.Service {
                     }
                 }
 
-                _workDictionary.Add(webID, process);
+                _workDictionary[webID] = process;
 
                 if (!webSite.StartServer) {
                     webSite.StartServer = true;
@@ -134,6 +136,13 @@ namespace SyleZo.Service {
             }
             catch {
                 return StartServerResultType.Fail;
+            }
+            finally {
+                // 未記錄的主機 (啟動失敗) 不留下執行。
+                if (process != null && !_workDictionary.ContainsValue(process) && !process.HasExited) {
+                    process.Kill();
+                    process.WaitForExit();
+                }
             }
 
         }
@@ -162,6 +171,10 @@ namespace SyleZo.Service {
                         _context.UpdateWebSiteStartServer(webSite.WebID, webSite.StartServer);
                     }
 
+                }
+                else {
+                    // 主機已自行結束。
+                    _workDictionary.Remove(webID);
                 }
             }
 

@@ -9,7 +9,7 @@ namespace CachePage
 {
  public class ExtensionsConfigSection : ConfigurationSection
  {
-  private TimeSpan cacheTimeout;
+  private TimeSpan cacheTimeout = TimeSpan.FromMinutes(40);
   private string appAssembly = "App_Code";
   
   private List<string> CachePageAdapterAddPath;
@@ -316,7 +316,7 @@ namespace CachePage
    else
    {
     ExtensionsConfigSection cachePage = (ExtensionsConfigSection)System.Configuration.ConfigurationManager.GetSection("extensions");
-    return cachePage.CachePageDisabledViewModelMakerPath;
+    return cachePage != null ? cachePage.CachePageDisabledViewModelMakerPath : new List<string>();
    }
   }
 

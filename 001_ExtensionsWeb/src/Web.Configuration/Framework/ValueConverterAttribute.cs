@@ -110,6 +110,7 @@ namespace System.Web.UI
 
         private object ConvertTo(object value, Type targetType, out bool done)
         {
+            targetType = Nullable.GetUnderlyingType(targetType) ?? targetType;
             if (targetType.IsEnum)
             {
                 try

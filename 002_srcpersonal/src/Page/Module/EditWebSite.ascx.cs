@@ -25,6 +25,7 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
 
                 // 取得網站資訊
                 var website = service.GetWebSite(this.WebID);
+                service.Close();
                 this.WebName = website.WebName;
                 this.WebPath = website.WebPath;
                 this.WebType = website.WebType;
@@ -154,6 +155,7 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
             {
                 a.ShowWarning(this, warning);
             });
+            service.Close();
             return;
         }
 
@@ -166,6 +168,7 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
         website.IsAutoSwitch = this.IsAutoSwitch;
         website.DefaultFile = this.DefaultFile;
         service.UpdateWebSite(website.WebID, website.WebName, website.WebPath, website.WebType, website.HostName, website.Port, website.IsAutoSwitch, website.DefaultFile);
+        service.Close();
 
         // 更新伺服器列表
         this.Send<ServerList>((a) =>

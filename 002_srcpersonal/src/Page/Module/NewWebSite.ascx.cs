@@ -82,6 +82,7 @@ public partial class ViewModel_Module_NewWebSite : Extensions.Web.UI.UserControl
             {
                 a.ShowWarning(this, warning);
             });
+            service.Close();
             return;
         }
 
@@ -91,6 +92,7 @@ public partial class ViewModel_Module_NewWebSite : Extensions.Web.UI.UserControl
         website.WebPath = this.WebPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
         website.WebType = this.WebType;
         service.InsertWebSite(website.WebName, website.WebPath, website.WebType);
+        service.Close();
 
         // 更新伺服器列表
         this.Send<ServerList>((a) =>

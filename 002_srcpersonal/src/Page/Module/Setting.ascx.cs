@@ -20,6 +20,7 @@ public partial class ViewModel_Module_Setup : Extensions.Web.UI.UserControl
         {
             var service = new SyleZoDataServiceClient(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/SyleZo/SyleZoDataService"));
             var setting = service.GetSetting();
+            service.Close();
 
             this.ShowDirectoryPage = setting.ShowDirectoryPage;
             this.UseServer = setting.UseServer;
@@ -135,6 +136,7 @@ public partial class ViewModel_Module_Setup : Extensions.Web.UI.UserControl
         setting.ServerHostName = this.ServerHostName;
         setting.ServerPort = int.Parse(this.ServerPort);
         service.UpdateSetting(setting.ShowDirectoryPage, setting.UseServer, setting.ClientGUID, setting.ServerHostName, setting.ServerPort);
+        service.Close();
 
         var settingInfo = new SettingInfo();
         settingInfo.Language = this.Language;

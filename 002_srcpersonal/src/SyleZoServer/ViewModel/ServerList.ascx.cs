@@ -45,6 +45,7 @@ public partial class ViewModel_ServerList : Extensions.Web.UI.UserControl
             new EndpointAddress("net.pipe://localhost/SyleZo/SyleZoDataService"));
 
         WebSite[] allWebSite = tm.GetAllWebSiteList();
+        tm.Close();
 
         foreach (WebSite item in allWebSite)
         {
@@ -96,6 +97,7 @@ public partial class ViewModel_ServerList : Extensions.Web.UI.UserControl
             new EndpointAddress("net.pipe://localhost/SyleZo/SyleZoDataService"));
 
         WebSite webSite = service.GetWebSiteByName(webName);
+        service.Close();
         return GetWebSiteIsOpen(webSite.WebID.ToString());
     }
 
@@ -130,6 +132,7 @@ public partial class ViewModel_ServerList : Extensions.Web.UI.UserControl
                 ScriptManager.RegisterClientScriptBlock(base.Page, GetType(), "", "setTimeout(function(){alert('[#VM_List3]');},100);", true);
                 break;
         }
+        service.Close();
     }
 
     /// <summary>
@@ -144,6 +147,7 @@ public partial class ViewModel_ServerList : Extensions.Web.UI.UserControl
             new EndpointAddress("net.pipe://localhost/SyleZo/SyleZoManagementService"));
 
         service.StopServer(webID);
+        service.Close();
         this.Raise<ServerList>(a => a.ServerListDataBind());
     }
 
@@ -177,6 +181,7 @@ public partial class ViewModel_ServerList : Extensions.Web.UI.UserControl
             new EndpointAddress("net.pipe://localhost/SyleZo/SyleZoDataService"));
 
         WebSite webSite = service.GetWebSite(webID);
+        service.Close();
 
         this.Send<DialogBox>(a => a.OpenDialogBox("EditWebSite", webSite.WebName, new EditWebSiteInfo { WebID = webSite.WebID }));
     }
@@ -194,6 +199,7 @@ public partial class ViewModel_ServerList : Extensions.Web.UI.UserControl
             new EndpointAddress("net.pipe://localhost/SyleZo/SyleZoDataService"));
 
         service.DeleteWebSite(webID);
+        service.Close();
         this.Raise<ServerList>(a => a.ServerListDataBind());
     }
 

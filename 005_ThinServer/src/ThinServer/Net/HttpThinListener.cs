@@ -81,7 +81,23 @@ namespace ThinServer.Net
             ProcessHttpContextRequest handler = this.RequestProcess;
             if (handler != null)
             {
-                handler(new HttpThinContext(context));
+                try
+                {
+                    handler(new HttpThinContext(context));
+                }
+                catch (Exception)
+                {
+                    // the client went away while its body was read, or the handler failed: answer 500 where the client is still there
+                    try
+                    {
+                        context.Response.StatusCode = 500;
+                        context.Response.Close();
+                    }
+                    catch (Exception)
+                    {
+                        context.Response.Abort();
+                    }
+                }
             }
             else
             {

@@ -157,7 +157,8 @@ namespace Extensions.Web.ViewModel.Expression
                                 ParameterInfo[] indexParameters = defaultIndexer.GetIndexParameters();
                                 if (indexParameters.Length > 0)
                                 {
-                                    component = headPropertyInfo.GetValue(component, index);
+                                    if (index == null) // later passes: component is already indexed
+                                        component = headPropertyInfo.GetValue(component, index);
 
                                     string[] values = item.Split(',');
                                     index = new object[indexParameters.Length];

@@ -134,7 +134,7 @@ namespace SyleZo.App.ExtensionsControl
                         else
                         {
                             //Ui
-                            HtmlGenericControl ui = new HtmlGenericControl("ui")
+                            HtmlGenericControl ui = new HtmlGenericControl("ul")
                             {
                                 //InnerHtml
                                 InnerHtml = string.Format("<a href='javascript:{0}( {1} );'>{2}</a>", ((Item)one.Items).ContentType, ((Item)one.Items).ContentAction, ((Item)one.Items).Caption)
@@ -147,7 +147,7 @@ namespace SyleZo.App.ExtensionsControl
                     else
                     {
                         //Ui
-                        HtmlGenericControl ui = new HtmlGenericControl("ui")
+                        HtmlGenericControl ui = new HtmlGenericControl("ul")
                         {
                             //InnerHtml
                             InnerHtml = string.Format("<a href='#'>{0}</a>", ((Item)one.Items).Caption)
@@ -160,10 +160,11 @@ namespace SyleZo.App.ExtensionsControl
 
             if (item != null) node.Controls.Add(item);
 
-            if (one.Two != null)
+            if (one.Two != null && item != null)
             {
                 try { node = (HtmlGenericControl)item.Controls[1]; }
                 catch (NullReferenceException) { node = item; }
+                catch (ArgumentOutOfRangeException) { node = item; }
 
                 node = (HtmlGenericControl)node.Controls[node.Controls.Count - 1];
 

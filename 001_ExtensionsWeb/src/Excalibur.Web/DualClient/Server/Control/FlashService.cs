@@ -14,6 +14,8 @@ namespace Flash.Web.UI
 		public Pair ListenEvent(string control, string remoteID, string name, Dictionary<string, object> value)
 		{
 			Type type = control.EndsWith(".ascx", StringComparison.OrdinalIgnoreCase) ? BuildManager.GetCompiledType(control) : BuildManager.GetType(control, true);
+			if (!typeof(UserControl).IsAssignableFrom(type))
+				throw new InvalidCastException(type.FullName + " is not a Flash UserControl.");
 			UserControl userControl = (UserControl)Activator.CreateInstance(type);
 			userControl.ID = type.Name; // state is saved for controls with an ID
 			userControl.InitializeAsUserControl(userControl.Page);

@@ -76,7 +76,7 @@ namespace Flash.Web.UI
 		{
 			try
 			{
-				foreach (System.Web.UI.Control item in control.Controls)
+				foreach (System.Web.UI.Control item in new System.Collections.ArrayList(control.Controls))
 				{
 					ChildControlListen(item, name, value);
 					if (item is UserControl)
@@ -98,7 +98,7 @@ namespace Flash.Web.UI
 
 		protected void ChildControlCreate(System.Web.UI.Control control, Dictionary<string, object> value, bool isBind)
 		{
-			foreach (System.Web.UI.Control item in control.Controls)
+			foreach (System.Web.UI.Control item in new System.Collections.ArrayList(control.Controls))
 			{
 				bool bindFlag = isBind;
 				if (item is UserControl)
@@ -128,7 +128,7 @@ namespace Flash.Web.UI
 
 		protected void ChildControlRender(System.Web.UI.Control control, string name, Dictionary<string, object> value)
 		{
-			foreach (System.Web.UI.Control item in control.Controls)
+			foreach (System.Web.UI.Control item in new System.Collections.ArrayList(control.Controls))
 			{
 				ChildControlRender(item, name, value);
 				if (item is UserControl)

@@ -435,8 +435,8 @@ namespace Extensions.Web.UI.WebControls
                         {
                             var name = arguments.SortExpression.Split(' ')[0];
                             Func<object, object> func;
-                            if (enumerable is DataTable)
-                                func = Item => ((DataRow)Item)[name];
+                            if (enumerable is DataView)
+                                func = Item => ((DataRowView)Item)[name];
                             else
                             {
                                 PropertyInfo property = null;

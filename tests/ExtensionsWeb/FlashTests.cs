@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Web.UI;
+using Xunit;
+
+namespace SyleZo.Tests.ExtensionsWeb
+{
+    public class NotAControl
+    {
+        public static bool Constructed;
+
+        public NotAControl()
+        {
+            Constructed = true;
+        }
+    }
+
+    /// <summary>A Flash control that uses, on "Add", a value name its Create did not set.</summary>
+    public class UnsetNameFlashControl : Flash.Web.UI.UserControl
+    {
+        public UnsetNameFlashControl()
+        {
+            Create += (s, e) => FormState["Count"] = 1;
+        }
+
+        protected override void OnRender(FlashEventArgs e)
+        {
+            if (e.Name == "Add")
+                FormState["Other"] = true;
+            base.OnRender(e);
+        }
+    }
+
+    /// <summary>Calls Flash.Web.UI.FlashService as a Flash client does.</summary>
+    public class FlashPage : FormPage
+    {
+        protected override void Build(Control form)
+        {
+            var service = new Flash.Web.UI.FlashService();
+            var text = new List<string>();
+            try
+            {
+                service.ListenEvent(typeof(NotAControl).AssemblyQualifiedName, null, "$Create", new Dictionary<string, object>());
+            }
+            catch (InvalidCastException)
+            {
+                text.Add("refused, constructed " + NotAControl.Constructed);
+            }
+            string control = typeof(UnsetNameFlashControl).AssemblyQualifiedName;
+            Pair created = service.ListenEvent(control, null, "$Create", new Dictionary<string, object>());
+            try
+            {
+                service.ListenEvent(control, (string)created.Second, "Add", (Dictionary<string, object>)created.First);
+            }
+            catch (Flash.Web.UI.FlashValueException ex)
+            {
+                text.Add(ex.Message);
+            }
+            form.Controls.Add(new LiteralControl("[" + string.Join("|", text) + "]"));
+        }
+    }
+
+    public class FlashTests
+    {
+        [Fact]
+        public void OnlyFlashControlsAreMadeAndOnlyNamesSetAtCreateAreUsed()
+        {
+            Assert.Contains("[refused, constructed False|FlashValue 'Other' not from control creating.]", AspNetSite.Get("/FlashPage.aspx"));
+        }
+    }
+}
