@@ -31,6 +31,34 @@ namespace SyleZo.Tests.ExtensionsWeb
         }
     }
 
+    /// <summary>A Flash control holding one that, on its first "Add", adds a control beside itself.</summary>
+    public class WalkFlashControl : Flash.Web.UI.UserControl
+    {
+        public WalkFlashControl()
+        {
+            Controls.Add(new CountingFlashControl { ID = "Counting" });
+        }
+    }
+
+    public class CountingFlashControl : Flash.Web.UI.UserControl
+    {
+        public CountingFlashControl()
+        {
+            Create += (s, e) =>
+            {
+                FormState["Runs"] = 0;
+                Listen["Add"].Listen += Counting_Add;
+            };
+        }
+
+        protected void Counting_Add(FlashEventArgs e)
+        {
+            FormState["Runs"] = (int)FormState["Runs"] + 1;
+            if ((int)FormState["Runs"] == 1)
+                Parent.Controls.Add(new LiteralControl());
+        }
+    }
+
     /// <summary>Calls Flash.Web.UI.FlashService as a Flash client does.</summary>
     public class FlashPage : FormPage
     {
@@ -56,6 +84,11 @@ namespace SyleZo.Tests.ExtensionsWeb
             {
                 text.Add(ex.Message);
             }
+            // a listener that adds a control runs once
+            control = typeof(WalkFlashControl).AssemblyQualifiedName;
+            created = service.ListenEvent(control, null, "$Create", new Dictionary<string, object>());
+            var added = (Dictionary<string, object>)service.ListenEvent(control, (string)created.Second, "Add", (Dictionary<string, object>)created.First).First;
+            text.Add("runs " + added["Runs"]);
             form.Controls.Add(new LiteralControl("[" + string.Join("|", text) + "]"));
         }
     }
@@ -63,9 +96,9 @@ namespace SyleZo.Tests.ExtensionsWeb
     public class FlashTests
     {
         [Fact]
-        public void OnlyFlashControlsAreMadeAndOnlyNamesSetAtCreateAreUsed()
+        public void OnlyFlashControlsAreMadeOnlyNamesSetAtCreateAreUsedAndListenersRunOnce()
         {
-            Assert.Contains("[refused, constructed False|FlashValue 'Other' not from control creating.]", AspNetSite.Get("/FlashPage.aspx"));
+            Assert.Contains("[refused, constructed False|FlashValue 'Other' not from control creating.|runs 1]", AspNetSite.Get("/FlashPage.aspx"));
         }
     }
 }
