@@ -81,6 +81,12 @@ namespace SyleZo.Tests.Relay
 
                 Assert.Equal("<h1>Bonjour relay</h1>", page);
 
+                // a request whose handling fails is answered 500, and the relay goes on
+                site.Responding += (s, e) => { if (e.Path == "none.html") throw new InvalidOperationException("responding"); };
+                var failed = Assert.Throws<WebException>(() => new WebClient().DownloadString(url + "none.html"));
+                Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)failed.Response).StatusCode);
+                Assert.Equal(page, new WebClient().DownloadString(url));
+
                 relay.Dispose();
                 for (int i = 0; listener.IsListening && i < 50; i++)
                 {

@@ -69,7 +69,17 @@ namespace ThinServer.Net
             ProcessHttpContextRequest handler = this.RequestProcess;
             if (handler != null)
             {
-                handler(context);
+                try
+                {
+                    handler(context);
+                }
+                catch (Exception)
+                {
+                    // the handler failed: answer 500
+                    context.Response.Clear();
+                    context.Response.StatusCode = 500;
+                    context.Response.Send(new byte[0]);
+                }
             }
         }
 
