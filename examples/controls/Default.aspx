@@ -102,20 +102,13 @@
             }
             FlashResult.Text = text + " (RemoteID " + result.Second + ")";
             // An "Add" from Count 9 makes the control flag Big, a name its Create set.
-            try
-            {
-                var big = (System.Collections.Generic.Dictionary<string, object>)service.ListenEvent("~/FlashCounter.ascx", (string)result.Second, "Add", new System.Collections.Generic.Dictionary<string, object> { { "Count", 9 } }).First;
-                FlashError.Text = "Add from Count 9: Count " + big["Count"] + ", Big " + big["Big"];
-            }
-            catch (Flash.Web.UI.FlashValueException ex)
-            {
-                FlashError.Text = "Add from Count 9: " + ex.GetType().Name + ": " + ex.Message;
-            }
+            var big = (System.Collections.Generic.Dictionary<string, object>)service.ListenEvent("~/FlashCounter.ascx", (string)result.Second, "Add", new System.Collections.Generic.Dictionary<string, object> { { "Count", 9 } }).First;
+            FlashBig.Text = "Add from Count 9: Count " + big["Count"] + ", Big " + big["Big"];
         }
     </script>
     <asp:Button ID="FlashRun" runat="server" Text="Run the Flash client" OnClick="FlashRun_Click" />
     <p><asp:Label ID="FlashResult" runat="server" /></p>
-    <p><asp:Label ID="FlashError" runat="server" /></p>
+    <p><asp:Label ID="FlashBig" runat="server" /></p>
 
     <h2>CallMethodAction + EventTrigger</h2>
     <%-- The button's Click calls CallTarget.DataBind(), which fills in the label's text. --%>
