@@ -121,6 +121,20 @@ namespace SyleZo.Service.Client.HostService {
         
         public SyleZoHostServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(SyleZo.Service.Client.EndpointUtility.GetEndpoint(typeof(ISyleZoHostService), binding, remoteAddress)) {
+            // Opening a named pipe fails until the host listens; BasicHttp (Mono) opens without connecting, so try the port.
+            System.Uri uri = this.Endpoint.Address.Uri;
+            if (uri.Scheme == System.Uri.UriSchemeHttp) {
+                this.InnerChannel.Opening += (sender, e) => {
+                    try {
+                        using (var tcp = new System.Net.Sockets.TcpClient()) {
+                            tcp.Connect(uri.Host, uri.Port);
+                        }
+                    }
+                    catch (System.Net.Sockets.SocketException exception) {
+                        throw new System.ServiceModel.EndpointNotFoundException(exception.Message, exception);
+                    }
+                };
+            }
         }
         
         public bool StartWebSite() {
