@@ -17,7 +17,7 @@ namespace SyleZo.Service {
         /// <returns>所有網站列表。</returns>
         public IEnumerable<WebSite> GetAllWebSiteList() {
             var context = new SyleZoContext();
-            WebSite[] array = context.WebSite.Select(a => a).ToArray();
+            WebSite[] array = context.WebSite.ToArray();
             return array;
         }
 
@@ -28,7 +28,7 @@ namespace SyleZo.Service {
         public IEnumerable<int> GetStartServerWebSiteIDList() {
 
             var context = new SyleZoContext();
-            int[] array = context.WebSite.Where(a => a.StartServer == true).Select(a => a.WebID).ToArray();
+            int[] array = context.WebSite.Where(a => a.StartServer).Select(a => a.WebID).ToArray();
             return array;
         }
 

@@ -77,9 +77,7 @@ namespace SyleZo.Service {
                             // 如果上述操作失敗，則透過通訊頻道「放棄」的方式開啟連線狀態。
                             client.Abort();
 
-                            var networkNamedPipeBindingTemp = new NetNamedPipeBinding();
-                            networkNamedPipeBindingTemp.OpenTimeout = new TimeSpan(0, 0, 5);
-                            client = new SyleZoHostServiceClient(networkNamedPipeBindingTemp, new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
+                            client = new SyleZoHostServiceClient(networkNamedPipeBinding, new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
                         }
 
                     Thread.Sleep(1000);
@@ -185,10 +183,10 @@ namespace SyleZo.Service {
         /// </summary>
         internal void StopAllServer() {
 
-            foreach (var webId in _workDictionary.Keys) {
-                var process = _workDictionary[webId];
+            foreach (var webID in _workDictionary.Keys) {
+                var process = _workDictionary[webID];
                 if (!process.HasExited) {
-                    SyleZoHostServiceClient client = new SyleZoHostServiceClient(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webId.ToString() + "/SyleZoHostService"));
+                    SyleZoHostServiceClient client = new SyleZoHostServiceClient(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
                     client.CloseWebSite();
 
                     while (!process.HasExited) {
