@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="WarningSummary.aspx.cs" Inherits="ExtensionsControl_WarningSummary" %>
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="WarningSummary.ascx.cs" Inherits="ExtensionsControl_WarningSummary" %>
 <%@ Register Src="~/ExtensionsControl/StyleLink.ascx" TagPrefix="uc" TagName="StyleLink" %>
 <%@ Register Src="~/ExtensionsControl/PluralHolder.ascx" TagPrefix="uc" TagName="PluralHolder" %>
 <uc:StyleLink ID="StyleLink1" runat="server" CssUrl="~/Content/ExtensionsControl/WarningSummary.css" />
