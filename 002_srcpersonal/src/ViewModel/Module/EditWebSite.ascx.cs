@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using ThinServer;
+using SyleZo.Service.Client;
 using SyleZo.Service.Client.DataService;
 
 public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserControl
@@ -143,7 +144,7 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
             {
                 warning.Add("[#VM_EditSite12]");
             }
-            else if (portnumber < 0 || portnumber > 65535)
+            else if (portnumber < 0 || portnumber > EndpointUtility.MaxPort)
             {
                 warning.Add("[#VM_EditSite13]");
             }

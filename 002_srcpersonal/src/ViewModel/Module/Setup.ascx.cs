@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Xml.Linq;
 using ThinServer;
 using SyleZo.Information;
+using SyleZo.Service.Client;
 using SyleZo.Service.Client.DataService;
 
 public partial class ViewModel_Module_Setup : Extensions.Web.UI.UserControl
@@ -112,7 +113,7 @@ public partial class ViewModel_Module_Setup : Extensions.Web.UI.UserControl
             {
                 warning.Add("[#VM_Setup6]");
             }
-            else if (portnumber < 0 || portnumber > 65535)
+            else if (portnumber < 0 || portnumber > EndpointUtility.MaxPort)
             {
                 warning.Add("[#VM_Setup7]");
             }
