@@ -182,7 +182,7 @@ public class ExtensionsControl_TabForm : Extensions.Web.UI.UserControl, IService
 
         bool initForm = build.FormControl.Controls.Count == 0;
         if(!init) {
-            if(!(bool)build.TabControl.Controls[1].Visible & (build.IsSelected != (bool)build.TabControl.Controls[1].Visible) && build.IsSelected && !IsFormLoad) {
+            if(!build.TabControl.Controls[1].Visible & (build.IsSelected != build.TabControl.Controls[1].Visible) && build.IsSelected && !IsFormLoad) {
                 IsFormLoad = true;
                 build.FormControl.Controls.Clear();
                 initForm = true;
