@@ -40,12 +40,12 @@ public partial class ViewModel_ServerList : Extensions.Web.UI.UserControl
     /// </summary>
     public IEnumerable<object> GetServerListData()
     {
-        SyleZoDataServiceClient tm = new SyleZoDataServiceClient(
+        SyleZoDataServiceClient service = new SyleZoDataServiceClient(
             new NetNamedPipeBinding(),
             new EndpointAddress("net.pipe://localhost/SyleZo/SyleZoDataService"));
 
-        WebSite[] allWebSite = tm.GetAllWebSiteList();
-        tm.Close();
+        WebSite[] allWebSite = service.GetAllWebSiteList();
+        service.Close();
 
         foreach (WebSite item in allWebSite)
         {
