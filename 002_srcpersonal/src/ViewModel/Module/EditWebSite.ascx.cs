@@ -66,10 +66,10 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
 
     public void SelectWebPath()
     {
-        var currrentPath = ThinServerUtility.GetObjectForScriptingRequest("SelectPath");
-        if (!string.IsNullOrEmpty(currrentPath))
+        var currentPath = ThinServerUtility.GetObjectForScriptingRequest("SelectPath");
+        if (!string.IsNullOrEmpty(currentPath))
         {
-            this.WebPath = currrentPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            this.WebPath = currentPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
         }
     }
 

@@ -28,10 +28,10 @@ public partial class ViewModel_Module_NewWebSite : Extensions.Web.UI.UserControl
 
     public void SelectWebPath()
     {
-        var currrentPath = ThinServerUtility.GetObjectForScriptingRequest("SelectPath");
-        if (!string.IsNullOrEmpty(currrentPath))
+        var currentPath = ThinServerUtility.GetObjectForScriptingRequest("SelectPath");
+        if (!string.IsNullOrEmpty(currentPath))
         {
-            this.WebPath = currrentPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            this.WebPath = currentPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
         }
     }
 
