@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using ThinServer;
+using SyleZo.Service.Client;
 using SyleZo.Service.Client.DataService;
 
 public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserControl
@@ -65,10 +66,10 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
 
     public void SelectWebPath()
     {
-        var currrentPath = ThinServerUtility.GetObjectForScriptingRequest("SelectPath");
-        if (!string.IsNullOrEmpty(currrentPath))
+        var currentPath = ThinServerUtility.GetObjectForScriptingRequest("SelectPath");
+        if (!string.IsNullOrEmpty(currentPath))
         {
-            this.WebPath = currrentPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            this.WebPath = currentPath.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
         }
     }
 
@@ -143,7 +144,7 @@ public partial class ViewModel_Module_EditWebSite : Extensions.Web.UI.UserContro
             {
                 warning.Add("[#VM_EditSite12]");
             }
-            else if (portnumber < 0 || portnumber > 65535)
+            else if (portnumber < 0 || portnumber > EndpointUtility.MaxPort)
             {
                 warning.Add("[#VM_EditSite13]");
             }
