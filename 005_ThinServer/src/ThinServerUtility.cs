@@ -55,7 +55,7 @@ namespace ThinServer
 
         public static string GetObjectForScriptingRequest(string rawUrl)
         {
-            var proxy = (Aspx.ScriptingObjectProxy)System.Web.HttpRuntime.Cache.Get("Application$ScriptingObjectProxy");
+            var proxy = (Aspx.ScriptingObjectProxy)System.Web.HttpRuntime.Cache.Get(AspxWebSite.ScriptingObjectProxyKey);
             if (proxy != null)
                 return proxy.ProcessRequest(rawUrl);
             
