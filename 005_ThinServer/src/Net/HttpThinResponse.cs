@@ -38,7 +38,7 @@ namespace ThinServer.Net
         /// A response that goes back through the relay: Send hands the raw HTTP response to send with the request's Identify.
         /// </summary>
         internal HttpThinResponse(TcpConnectionSendCallback send, TcpConnectionEventArgs e)
-            : this((HttpListenerResponse)null)
+            : this(null)
         {
             this._send = send;
             this._sendArgs = e;
