@@ -92,7 +92,7 @@ namespace ThinServer
                     continue;
                 }
 
-                using (Stream stream2 = this._fileLoader.GetFileStream(virtualPath))
+                using (Stream fileStream = this._fileLoader.GetFileStream(virtualPath))
                 {
                     if (this._isolatedStorageFile.FileExists(virtualPath))
                     {
@@ -101,7 +101,7 @@ namespace ThinServer
 
                     using (IsolatedStorageFileStream isoStream = this._isolatedStorageFile.CreateFile(virtualPath))
                     {
-                        isoStream.Fill(stream2);
+                        isoStream.Fill(fileStream);
                     }
                 }
             }
