@@ -30,7 +30,7 @@ namespace ThinServer.Language
             string[] strLine;
             using (StreamReader sr = new StreamReader(iniFile, Encoding.UTF8))
             {
-                bool flag = false;
+                bool inSection = false;
                 string readLine = sr.ReadLine();
                 Regex regGlobal = new Regex("global", RegexOptions.IgnoreCase);
                 Regex regPath = new Regex(path, RegexOptions.IgnoreCase);
@@ -42,13 +42,13 @@ namespace ThinServer.Language
                     }
                     else if (!Regex.Match(readLine, "^(;|#).*$").Success)
                     {
-                        if (!flag)
+                        if (!inSection)
                         {
                             if (Regex.Match(readLine, "^\\[.*\\]").Success)
                             {
                                 if (regPath.Match(readLine).Success || regGlobal.Match(readLine).Success)
                                 {
-                                    flag = true;
+                                    inSection = true;
                                 }
                             }
                         }
@@ -56,7 +56,7 @@ namespace ThinServer.Language
                         {
                             if (!regPath.Match(readLine).Success && !regGlobal.Match(readLine).Success)
                             {
-                                flag = false;
+                                inSection = false;
                             }
                         }
                         else
