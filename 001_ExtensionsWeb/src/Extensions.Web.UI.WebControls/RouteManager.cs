@@ -118,7 +118,7 @@ namespace Extensions.Web.UI.WebControls
 			int layerNumber = this.LayerNumber;
 			if (this.Page.RouteData.Values.Count > layerNumber)
 			{
-				string layerName = this.Page.RouteData.Values[System.Web.Routing.RouteManager.GetWork(layerNumber)].ToString();
+				string layerName = this.Page.RouteData.Values[System.Web.Routing.RouteManager.GetRouteKey(layerNumber)].ToString();
 				this._holderSource = (HolderSource)UserControl.DataBoundControlHelperFindControl(this, layerName);
 				if (this._holderSource != null && (this._holderSource.NamingContainer == this.NamingContainer))
 				{

@@ -8,7 +8,7 @@ namespace System.Web.Routing
     {
         #region Fields (1) 
 
-        private const string works = "abcdefghijk";
+        private const string routeKeys = "abcdefghijk";
 
         #endregion Fields 
 
@@ -18,15 +18,15 @@ namespace System.Web.Routing
 
         public static void Configure(string page)
         {
-            for (var i = 0; i < works.Length; i++)
+            for (var i = 0; i < routeKeys.Length; i++)
             {
                 var routeUrl = string.Empty;
                 for (var k = 0; k < i + 1; k++)
                 {
-                    routeUrl = routeUrl + "{" + works.Substring(k, 1) + "}/";
+                    routeUrl = routeUrl + "{" + routeKeys.Substring(k, 1) + "}/";
                 }
 
-                RouteTable.Routes.MapPageRoute(works.Substring(i, 1), routeUrl, page);
+                RouteTable.Routes.MapPageRoute(routeKeys.Substring(i, 1), routeUrl, page);
             }
         }
  
@@ -34,20 +34,20 @@ namespace System.Web.Routing
 
         internal static RouteValueDictionary GetManagedRouteValues(string[] routeValues, out string routeName)
         {
-            routeName = works.Substring(routeValues.Length - 1, 1);
+            routeName = routeKeys.Substring(routeValues.Length - 1, 1);
             var nameValues = new RouteValueDictionary();
             for (var i = 0; i < routeValues.Length; i++)
             {
                 if (string.IsNullOrWhiteSpace(routeValues[i])) 
                     throw new ArgumentException("routeValues[" + i + "]");
-                nameValues.Add(works.Substring(i, 1), routeValues[i]);
+                nameValues.Add(routeKeys.Substring(i, 1), routeValues[i]);
             }
             return nameValues;
         }
 
-        internal static string GetWork(int index)
+        internal static string GetRouteKey(int index)
         {
-            return works.Substring(index, 1);
+            return routeKeys.Substring(index, 1);
         }
 
         #endregion Methods 
