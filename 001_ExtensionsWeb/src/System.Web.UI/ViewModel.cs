@@ -253,26 +253,26 @@ namespace System.Web.UI
                 }
             }
 
-            private static bool TryCreateEventLambdaDelegate(Type eventType, object viewModel, MethodInfo methodInfo, ref Delegate delegate1)
+            private static bool TryCreateEventLambdaDelegate(Type eventType, object viewModel, MethodInfo methodInfo, ref Delegate handler)
             {
                 var invoke = eventType.GetMethod("Invoke");
 
                 var ps = invoke.GetParameters();
-                var parameters1 = new ParameterExpression[ps.Length];
+                var eventParameters = new ParameterExpression[ps.Length];
                 for (int i = 0; i < ps.Length; i++)
                 {
-                    parameters1[i] = System.Linq.Expressions.Expression.Parameter(ps[i].ParameterType, ps[i].Name);
+                    eventParameters[i] = System.Linq.Expressions.Expression.Parameter(ps[i].ParameterType, ps[i].Name);
                 }
 
-                var parameters2 = methodInfo.GetParameters();
+                var methodParameters = methodInfo.GetParameters();
 
-                var parameters3 = new ParameterExpression[parameters2.Length];
-                for (int i = 0; i < parameters2.Length; i++)
+                var arguments = new ParameterExpression[methodParameters.Length];
+                for (int i = 0; i < methodParameters.Length; i++)
                 {
-                    var pe = parameters1.Where(a => a.Name == parameters2[i].Name && a.Type == parameters2[i].ParameterType).FirstOrDefault();
+                    var pe = eventParameters.Where(a => a.Name == methodParameters[i].Name && a.Type == methodParameters[i].ParameterType).FirstOrDefault();
                     if (pe != null)
                     {
-                        parameters3[i] = pe;
+                        arguments[i] = pe;
                     }
                     else
                     {
@@ -280,30 +280,30 @@ namespace System.Web.UI
                     }
                 }
 
-                MethodCallExpression call1;
+                MethodCallExpression call;
                 if (viewModel == null)
                 {
-                    call1 = System.Linq.Expressions.Expression.Call(methodInfo, parameters3);
+                    call = System.Linq.Expressions.Expression.Call(methodInfo, arguments);
                 }
                 else
                 {
-                    var target1 = System.Linq.Expressions.Expression.Constant(viewModel);
-                    call1 = System.Linq.Expressions.Expression.Call(target1, methodInfo, parameters3);
+                    var target = System.Linq.Expressions.Expression.Constant(viewModel);
+                    call = System.Linq.Expressions.Expression.Call(target, methodInfo, arguments);
                 }
 
-                BlockExpression block1;
+                BlockExpression block;
                 if (methodInfo.ReturnType == typeof(void))
                 {
-                    block1 = System.Linq.Expressions.Expression.Block(call1);
+                    block = System.Linq.Expressions.Expression.Block(call);
                 }
                 else
                 {
-                    block1 = System.Linq.Expressions.Expression.Block(methodInfo.ReturnType, call1);
+                    block = System.Linq.Expressions.Expression.Block(methodInfo.ReturnType, call);
                 }
 
-                var lambda = System.Linq.Expressions.Expression.Lambda(eventType, block1, parameters1);
+                var lambda = System.Linq.Expressions.Expression.Lambda(eventType, block, eventParameters);
 
-                delegate1 = lambda.Compile();
+                handler = lambda.Compile();
                 return true;
             }
 
