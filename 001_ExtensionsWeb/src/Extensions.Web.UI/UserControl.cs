@@ -41,9 +41,9 @@ namespace Extensions.Web.UI
             /// <param name="command">通知訊息</param>
             internal bool IsResultOther(UserControl sender, UserControl to, string command)
             {
-                UserControl sender2;
-                if (_senderDictionary.TryGetValue(command, out sender2))
-                    if ((sender != sender2) && (to != sender2))
+                UserControl firstSender;
+                if (_senderDictionary.TryGetValue(command, out firstSender))
+                    if ((sender != firstSender) && (to != firstSender))
                         return true;
                 return false;
             }
@@ -166,11 +166,11 @@ namespace Extensions.Web.UI
 
         private Action<UserControl, string, object> GetNotifyAction(EventHandler<CommandEventArgs> notify)
         {
-            return (sender, arg1, arg2) =>
+            return (sender, command, argument) =>
             {
                 if ((sender != this) && (notify != null))
-                    if (!Center.IsResultOther(sender, this, arg1))
-                        notify(sender, new CommandEventArgs(arg1, arg2));
+                    if (!Center.IsResultOther(sender, this, command))
+                        notify(sender, new CommandEventArgs(command, argument));
             };
         }
 
