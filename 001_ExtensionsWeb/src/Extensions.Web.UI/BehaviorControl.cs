@@ -117,9 +117,8 @@ namespace Extensions.Web.UI
   {
    if (TargetFinder.Control != null)
    {
-    foreach (T generic in EventTriggers)
+    foreach (T eventTrigger in EventTriggers)
     {
-     EventTriggerControl eventTrigger = (EventTriggerControl)(object)generic;
      var sourceFinder = new Finder(this, eventTrigger.SourceControlID, eventTrigger.SourceControlType);
      if (sourceFinder.Control != null)
      {

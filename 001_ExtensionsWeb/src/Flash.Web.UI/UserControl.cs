@@ -174,7 +174,7 @@ namespace Flash.Web.UI
 			_circumscription.BeginRecord();
 			OnCreate(_eventArg);
 			_circumscription.EndRecord();
-			OnLoad((EventArgs)_eventArg);
+			OnLoad(_eventArg);
 		}
 
 		protected virtual void OnCreate(FlashEventArgs e)

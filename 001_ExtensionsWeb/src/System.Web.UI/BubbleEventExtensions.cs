@@ -30,7 +30,7 @@ namespace System.Web.UI
   {
    if (args is System.Web.UI.WebControls.CommandEventArgs)
    {
-    System.Web.UI.WebControls.CommandEventArgs commandArgs = (System.Web.UI.WebControls.CommandEventArgs)(object)args;
+    System.Web.UI.WebControls.CommandEventArgs commandArgs = (System.Web.UI.WebControls.CommandEventArgs)args;
     if (commandArgs.CommandName == commandName)
     {
      return true;
@@ -45,7 +45,7 @@ namespace System.Web.UI
   {
    if (args is System.Web.UI.WebControls.CommandEventArgs)
    {
-    System.Web.UI.WebControls.CommandEventArgs commandArgs = (System.Web.UI.WebControls.CommandEventArgs)(object)args;
+    System.Web.UI.WebControls.CommandEventArgs commandArgs = (System.Web.UI.WebControls.CommandEventArgs)args;
     return commandArgs.CommandArgument;
    }
 
