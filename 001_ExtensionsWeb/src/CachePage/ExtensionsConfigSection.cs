@@ -83,7 +83,7 @@ namespace CachePage
    {
     try
     {
-     Assembly asm = Assembly.Load(xmlElement.Attributes["appAssembly"].InnerText);
+     Assembly.Load(xmlElement.Attributes["appAssembly"].InnerText);
      this.appAssembly = xmlElement.Attributes["appAssembly"].InnerText;
     }
     catch { }

@@ -147,8 +147,7 @@ namespace Extensions.Web.UI
   {
    ConstantExpression thisExpression = Expression.Constant(this);
    ConstantExpression controlExpression = Expression.Constant(control);
-   ConstantExpression bodyExpression = thisExpression;
-   MethodCallExpression methodCallExpression = Expression.Call(bodyExpression, typeof(BehaviorControl<T>).GetMethod("Invoke", BindingFlags.Instance | BindingFlags.NonPublic), controlExpression);
+   MethodCallExpression methodCallExpression = Expression.Call(thisExpression, typeof(BehaviorControl<T>).GetMethod("Invoke", BindingFlags.Instance | BindingFlags.NonPublic), controlExpression);
 
    ParameterInfo[] paramsInfo = methodInfo.GetParameters();
    ParameterExpression[] paramsExpr = new ParameterExpression[paramsInfo.Length];

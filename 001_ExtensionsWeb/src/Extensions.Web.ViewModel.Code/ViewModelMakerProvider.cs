@@ -48,10 +48,7 @@ namespace Extensions.Web.ViewModel.Code
                 return null;
             }
 
-            ViewModelMakerProvider type = (ViewModelMakerProvider)Activator.CreateInstance(viewModelMakerType); ;
-
-
-            return type;
+            return (ViewModelMakerProvider)Activator.CreateInstance(viewModelMakerType);
         }
     }
 }

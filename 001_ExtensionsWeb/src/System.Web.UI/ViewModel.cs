@@ -152,8 +152,7 @@ namespace System.Web.UI
                 {
                     if (_descriptorType == DescriptorType.Property)
                     {
-                        PropertyDescriptor propertyDescriptor = (PropertyDescriptor)_memberDescriptor;
-                        return propertyDescriptor;
+                        return (PropertyDescriptor)_memberDescriptor;
                     }
                     return null;
                 }
@@ -371,8 +370,7 @@ namespace System.Web.UI
                 {
                     if (view is IView)
                     {
-                        var dataControl = view;
-                        viewModel = (dataControl as IView).ViewModel;
+                        viewModel = (view as IView).ViewModel;
                     }
                     else if (bindingArgs.Control.NamingContainer != null)
                     {
@@ -394,8 +392,7 @@ namespace System.Web.UI
                     }
                     else
                     {
-                        var dataControl = view;
-                        viewModel = dataControl.FindControl("ViewModel");
+                        viewModel = view.FindControl("ViewModel");
                     }
 
                     if (viewModel == null)
@@ -847,10 +844,9 @@ namespace System.Web.UI
             {
                 foreach (var key in requestValueCollection.AllKeys)
                 {
-                    string value = key;
-                    if (!string.IsNullOrEmpty(value) && value.StartsWith(bindingArgs.Control.UniqueID))
+                    if (!string.IsNullOrEmpty(key) && key.StartsWith(bindingArgs.Control.UniqueID))
                     {
-                        Control dataControl = bindingArgs.View.Page.FindControl(value);
+                        Control dataControl = bindingArgs.View.Page.FindControl(key);
                         if (dataControl is IPostBackDataHandler)
                         {
                             ((IPostBackDataHandler)dataControl).LoadPostData(dataControl.UniqueID, requestValueCollection);
