@@ -149,12 +149,12 @@ namespace Extensions.Web.UI.WebControls
             {
                 ViewState["IsLoad"] = value;
                 ExtensionsLoad();
-                UpdatePanel _u = UpdatePanel;
-                if (_u != null)
+                UpdatePanel updatePanel = UpdatePanel;
+                if (updatePanel != null)
                 {
-                    if (_u.UpdateMode == UpdatePanelUpdateMode.Conditional)
+                    if (updatePanel.UpdateMode == UpdatePanelUpdateMode.Conditional)
                     {
-                        _u.Update();
+                        updatePanel.Update();
                     }
                 }
             }

@@ -131,12 +131,12 @@ namespace Extensions.Web.ViewModel
                 yield return t;
             }
 
-            ViewModelMakerProvider itype = ViewModelMakerUtility.GetViewModelMakerProvider();
+            ViewModelMakerProvider provider = ViewModelMakerUtility.GetViewModelMakerProvider();
 
-            if ((itype != null) && itype.IsEnabledViewModelMakerPath(virtualPath))
+            if ((provider != null) && provider.IsEnabledViewModelMakerPath(virtualPath))
             {
                 //enumration type2
-                ViewModelMaker t = itype.GetViewModelMaker(expression,virtualPath);
+                ViewModelMaker t = provider.GetViewModelMaker(expression,virtualPath);
                 t.Initialize();
                 yield return t;
             }

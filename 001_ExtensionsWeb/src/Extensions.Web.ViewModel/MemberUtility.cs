@@ -160,15 +160,15 @@ namespace Extensions.Web.ViewModel
                 string fullName = ""; 
                 fullName += type.Namespace + "." + name.Substring(0, i);
                 fullName += "<";
-                bool b1 = true;
+                bool isFirst = true;
                 foreach (Type arg in type.GetGenericArguments())
                 {
-                    if (!b1)
+                    if (!isFirst)
                     {
                         fullName += ", ";
                     }
                     fullName += TypeGenericNameHandle(arg);
-                    b1 = false;
+                    isFirst = false;
                 }
                 fullName += ">";
                 return fullName;

@@ -241,15 +241,15 @@ namespace Flash.Web.UI
 				return _events.ContainsKey(name) && _events[name] != null;
 			}
 
-			private static Extensions.Linq.Getter<FlashListen, OnListen> listenFieldInfo = new Extensions.Linq.ComponentOperator().GetFieldGetter<FlashListen, OnListen>("Listen");
+			private static Extensions.Linq.Getter<FlashListen, OnListen> listenGetter = new Extensions.Linq.ComponentOperator().GetFieldGetter<FlashListen, OnListen>("Listen");
 
 			private static string[] GetListenMethodNames(FlashListen listen)
 			{
 				string[] names = null;
-				Delegate deler = new Extensions.Linq.ComponentOperator().GetField<FlashListen, OnListen>(listen, listenFieldInfo);
-				if (deler != null)
+				Delegate listenDelegate = new Extensions.Linq.ComponentOperator().GetField<FlashListen, OnListen>(listen, listenGetter);
+				if (listenDelegate != null)
 				{
-					Delegate[] ds = deler.GetInvocationList();
+					Delegate[] ds = listenDelegate.GetInvocationList();
 					names = new string[ds.Length];
 					for (int i = 0; i < ds.Length; i++)
 						names[i] = ds[i].Method.Name;

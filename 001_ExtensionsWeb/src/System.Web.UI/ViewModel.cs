@@ -721,13 +721,13 @@ namespace System.Web.UI
                                 isPostBack = true;
                                 if (viewArgs.ViewModel is Extensions.Web.UI.UserControl)
                                 {
-                                    var enableViewModelServer = (Extensions.Web.UI.UserControl)viewArgs.ViewModel;
-                                    isPostBack = enableViewModelServer.IsPostBack;
+                                    var userControl = (Extensions.Web.UI.UserControl)viewArgs.ViewModel;
+                                    isPostBack = userControl.IsPostBack;
                                 }
                                 else if (viewArgs.ViewModel is System.Web.UI.UserControl)
                                 {
-                                    var enableViewModelServer = (System.Web.UI.UserControl)viewArgs.ViewModel;
-                                    isPostBack = enableViewModelServer.IsPostBack;
+                                    var userControl = (System.Web.UI.UserControl)viewArgs.ViewModel;
+                                    isPostBack = userControl.IsPostBack;
                                 }
                                 if (isPostBack)
                                 {
