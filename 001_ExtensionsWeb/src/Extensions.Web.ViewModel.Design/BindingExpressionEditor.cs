@@ -328,10 +328,10 @@ namespace Extensions.Web.ViewModel.Design
                 private List<string> GetControlIDList(ITypeDescriptorContext context)
                 {
                     var value = new List<string>();
-                    var ghostUserControl = (BindingExpressionEditorSheet) context.Instance;
+                    var sheet = (BindingExpressionEditorSheet) context.Instance;
                     var component =
                         (INestedContainer)
-                        ghostUserControl.ServiceProvider.GetService(typeof (INestedContainer));
+                        sheet.ServiceProvider.GetService(typeof (INestedContainer));
 
                     if (component.Owner is Control)
                     {
@@ -379,10 +379,10 @@ namespace Extensions.Web.ViewModel.Design
                 private List<string> GetControlTypeList(ITypeDescriptorContext context)
                 {
                     var value = new List<string>();
-                    var ghostUserControl = (BindingExpressionEditorSheet)context.Instance;
+                    var sheet = (BindingExpressionEditorSheet)context.Instance;
                     var component =
                         (INestedContainer)
-                        ghostUserControl.ServiceProvider.GetService(typeof(INestedContainer));
+                        sheet.ServiceProvider.GetService(typeof(INestedContainer));
 
                     if (component.Owner is Control)
                     {
@@ -434,39 +434,39 @@ namespace Extensions.Web.ViewModel.Design
 
                 private Type FindContainerViewModelType(ITypeDescriptorContext context)
                 {
-                    var ghostUserControl = (BindingExpressionEditorSheet)context.Instance;
+                    var sheet = (BindingExpressionEditorSheet)context.Instance;
                     var conatiner =
                         (INestedContainer)
-                        ghostUserControl.ServiceProvider.GetService(typeof(INestedContainer));
+                        sheet.ServiceProvider.GetService(typeof(INestedContainer));
 
                     if (conatiner.Owner is Control)
                     {
                         var userControl = (Control)conatiner.Owner;
 
                         object control;
-                        if (!string.IsNullOrEmpty(ghostUserControl.PropertyControlID))
+                        if (!string.IsNullOrEmpty(sheet.PropertyControlID))
                         {
                             control = Extensions.Web.UI.UserControl.DataBoundControlHelperFindControl(userControl,
-                                                                                    ghostUserControl.PropertyControlID);
+                                                                                    sheet.PropertyControlID);
                             if (control == null)
-                                control = FindControl(userControl.NamingContainer, ghostUserControl.PropertyControlID);
+                                control = FindControl(userControl.NamingContainer, sheet.PropertyControlID);
                         }
-                        else if (!string.IsNullOrEmpty(ghostUserControl.PropertyControlType))
+                        else if (!string.IsNullOrEmpty(sheet.PropertyControlType))
                         {
                             control = Extensions.Web.UI.UserControl.DataBoundControlHelperFindControlByTypeName(userControl,
-                                                                                              ghostUserControl.PropertyControlType);
+                                                                                              sheet.PropertyControlType);
                         }
-                        else if (!string.IsNullOrEmpty(ghostUserControl.PropertyServiceType))
+                        else if (!string.IsNullOrEmpty(sheet.PropertyServiceType))
                         {
                             control = Extensions.Web.UI.UserControl.DataBoundControlHelperGetService(userControl,
                                                                                    BuildManager.GetType(
-                                                                                       ghostUserControl.PropertyServiceType,
+                                                                                       sheet.PropertyServiceType,
                                                                                        false));
                         }
-                        else if (!string.IsNullOrEmpty(ghostUserControl.PropertyMessageArgument))
+                        else if (!string.IsNullOrEmpty(sheet.PropertyMessageArgument))
                         {
                             control = Extensions.Web.UI.UserControl.DataBoundControlHelperGetMessageArgument(userControl,
-                                                                                           ghostUserControl.PropertyMessageArgument);
+                                                                                           sheet.PropertyMessageArgument);
                         }
                         else
                         {
@@ -479,26 +479,26 @@ namespace Extensions.Web.ViewModel.Design
                             {
                                 if (userControl.NamingContainer != null)
                                 {
-                                    var control2 = userControl.NamingContainer;
-                                    control = FindViewModel(control2);
+                                    var dataControl = userControl.NamingContainer;
+                                    control = FindViewModel(dataControl);
                                     if (control == null)
                                     {
-                                        control2 = container;
-                                        control = FindViewModel(control2);
+                                        dataControl = container;
+                                        control = FindViewModel(dataControl);
                                         if (control == null)
                                         {
-                                            control2 = Extensions.Web.UI.UserControl.DataBoundControlHelperFindControl(control2, typeof(global::System.Web.UI.WebControls.ContentPlaceHolder));
-                                            if (control2 != null)
+                                            dataControl = Extensions.Web.UI.UserControl.DataBoundControlHelperFindControl(dataControl, typeof(global::System.Web.UI.WebControls.ContentPlaceHolder));
+                                            if (dataControl != null)
                                             {
-                                                control = FindViewModel(control2);
+                                                control = FindViewModel(dataControl);
                                             }
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    var control2 = container;
-                                    control = FindViewModel(control2);
+                                    var dataControl = container;
+                                    control = FindViewModel(dataControl);
                                 }
                             }
 
