@@ -497,8 +497,7 @@ namespace Extensions.Web.ViewModel.Design
                                 }
                                 else
                                 {
-                                    var dataControl = container;
-                                    control = FindViewModel(dataControl);
+                                    control = FindViewModel(container);
                                 }
                             }
 
