@@ -62,27 +62,27 @@ namespace Extensions.Web.UI.WebControls
         {
             add
             {
-                OnExecuteSelected handler2;
+                OnExecuteSelected previous;
                 OnExecuteSelected handler = this.onExecuteSelected;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteSelected handler3 = (OnExecuteSelected)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteSelected, handler3, handler2);
+                    previous = handler;
+                    OnExecuteSelected updated = (OnExecuteSelected)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteSelected, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             remove
             {
-                OnExecuteSelected handler2;
+                OnExecuteSelected previous;
                 OnExecuteSelected handler = this.onExecuteSelected;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteSelected handler3 = (OnExecuteSelected)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteSelected, handler3, handler2);
+                    previous = handler;
+                    OnExecuteSelected updated = (OnExecuteSelected)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteSelected, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
         /// <summary>
@@ -92,27 +92,27 @@ namespace Extensions.Web.UI.WebControls
         {
             add
             {
-                OnExecuteDeleted handler2;
+                OnExecuteDeleted previous;
                 OnExecuteDeleted handler = this.onExecuteDeleted;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteDeleted handler3 = (OnExecuteDeleted)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteDeleted, handler3, handler2);
+                    previous = handler;
+                    OnExecuteDeleted updated = (OnExecuteDeleted)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteDeleted, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             remove
             {
-                OnExecuteDeleted handler2;
+                OnExecuteDeleted previous;
                 OnExecuteDeleted handler = this.onExecuteDeleted;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteDeleted handler3 = (OnExecuteDeleted)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteDeleted, handler3, handler2);
+                    previous = handler;
+                    OnExecuteDeleted updated = (OnExecuteDeleted)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteDeleted, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
         /// <summary>
@@ -122,27 +122,27 @@ namespace Extensions.Web.UI.WebControls
         {
             add
             {
-                OnExecuteInserted handler2;
+                OnExecuteInserted previous;
                 OnExecuteInserted handler = this.onExecuteInserted;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteInserted handler3 = (OnExecuteInserted)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteInserted, handler3, handler2);
+                    previous = handler;
+                    OnExecuteInserted updated = (OnExecuteInserted)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteInserted, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             remove
             {
-                OnExecuteInserted handler2;
+                OnExecuteInserted previous;
                 OnExecuteInserted handler = this.onExecuteInserted;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteInserted handler3 = (OnExecuteInserted)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteInserted, handler3, handler2);
+                    previous = handler;
+                    OnExecuteInserted updated = (OnExecuteInserted)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteInserted, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
         /// <summary>
@@ -152,27 +152,27 @@ namespace Extensions.Web.UI.WebControls
         {
             add
             {
-                OnExecuteUpdated handler2;
+                OnExecuteUpdated previous;
                 OnExecuteUpdated handler = this.onExecuteUpdated;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteUpdated handler3 = (OnExecuteUpdated)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteUpdated, handler3, handler2);
+                    previous = handler;
+                    OnExecuteUpdated updated = (OnExecuteUpdated)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteUpdated, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             remove
             {
-                OnExecuteUpdated handler2;
+                OnExecuteUpdated previous;
                 OnExecuteUpdated handler = this.onExecuteUpdated;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteUpdated handler3 = (OnExecuteUpdated)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteUpdated, handler3, handler2);
+                    previous = handler;
+                    OnExecuteUpdated updated = (OnExecuteUpdated)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteUpdated, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
         /// <summary>
@@ -182,27 +182,27 @@ namespace Extensions.Web.UI.WebControls
         {
             add
             {
-                OnExecuteSorted handler2;
+                OnExecuteSorted previous;
                 OnExecuteSorted handler = this.onExecuteSorted;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteSorted handler3 = (OnExecuteSorted)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteSorted, handler3, handler2);
+                    previous = handler;
+                    OnExecuteSorted updated = (OnExecuteSorted)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteSorted, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             remove
             {
-                OnExecuteSorted handler2;
+                OnExecuteSorted previous;
                 OnExecuteSorted handler = this.onExecuteSorted;
                 do
                 {
-                    handler2 = handler;
-                    OnExecuteSorted handler3 = (OnExecuteSorted)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteSorted, handler3, handler2);
+                    previous = handler;
+                    OnExecuteSorted updated = (OnExecuteSorted)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onExecuteSorted, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
 
@@ -286,27 +286,27 @@ namespace Extensions.Web.UI.WebControls
         {
             add
             {
-                EventHandler handler2;
+                EventHandler previous;
                 EventHandler handler = this.dataSourceChanged;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.dataSourceChanged, handler3, handler2);
+                    previous = handler;
+                    EventHandler updated = (EventHandler)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.dataSourceChanged, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             remove
             {
-                EventHandler handler2;
+                EventHandler previous;
                 EventHandler handler = this.dataSourceChanged;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.dataSourceChanged, handler3, handler2);
+                    previous = handler;
+                    EventHandler updated = (EventHandler)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.dataSourceChanged, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
 

@@ -39,27 +39,27 @@ namespace Extensions.Web.UI.WebControls
         {
             add
             {
-                EventHandler<PaginationEventArgs> handler2;
+                EventHandler<PaginationEventArgs> previous;
                 EventHandler<PaginationEventArgs> handler = this.onSelectedPageChanging;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler<PaginationEventArgs> handler3 = (EventHandler<PaginationEventArgs>)Delegate.Combine(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onSelectedPageChanging, handler3, handler2);
+                    previous = handler;
+                    EventHandler<PaginationEventArgs> updated = (EventHandler<PaginationEventArgs>)Delegate.Combine(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onSelectedPageChanging, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
             remove
             {
-                EventHandler<PaginationEventArgs> handler2;
+                EventHandler<PaginationEventArgs> previous;
                 EventHandler<PaginationEventArgs> handler = this.onSelectedPageChanging;
                 do
                 {
-                    handler2 = handler;
-                    EventHandler<PaginationEventArgs> handler3 = (EventHandler<PaginationEventArgs>)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.onSelectedPageChanging, handler3, handler2);
+                    previous = handler;
+                    EventHandler<PaginationEventArgs> updated = (EventHandler<PaginationEventArgs>)Delegate.Remove(previous, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.onSelectedPageChanging, updated, previous);
                 }
-                while (handler != handler2);
+                while (handler != previous);
             }
         }
 
