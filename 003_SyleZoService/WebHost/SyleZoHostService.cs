@@ -44,6 +44,7 @@ namespace SyleZo.WebHost {
                 var service = new SyleZoDataServiceClient(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/SyleZo/SyleZoDataService"));
                 WebSite webSite = service.GetWebSite(_webID);
                 Setting setting = service.GetSetting();
+                service.Close();
 
                 // WebType "1" 為 ASP.NET 網站，其餘為 HTML 網站。
                 if (webSite.WebType == "1") {

@@ -47,6 +47,7 @@ namespace SyleZo.Service {
             }
 
             Process process = null;
+            SyleZoHostServiceClient client = null;
             try {
                 var webSite = _context.GetWebSite(webID);
 
@@ -64,7 +65,7 @@ namespace SyleZo.Service {
                 Thread.Sleep(1000);
                 var networkNamedPipeBinding = new NetNamedPipeBinding();
                 networkNamedPipeBinding.OpenTimeout = new TimeSpan(0, 0, 5);
-                SyleZoHostServiceClient client = new SyleZoHostServiceClient(networkNamedPipeBinding, new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
+                client = new SyleZoHostServiceClient(networkNamedPipeBinding, new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
                 // 等待建立通訊連線 (主機結束或 30 秒後放棄)。
                 var openDeadline = DateTime.Now.AddSeconds(30);
                 while (client.State != CommunicationState.Opened && !process.HasExited && DateTime.Now < openDeadline) {
@@ -136,6 +137,9 @@ namespace SyleZo.Service {
                 return StartServerResultType.Fail;
             }
             finally {
+                if (client != null) {
+                    client.Abort();
+                }
                 // 未記錄的主機 (啟動失敗) 不留下執行。
                 if (process != null && !_workDictionary.ContainsValue(process) && !process.HasExited) {
                     process.Kill();
@@ -156,6 +160,7 @@ namespace SyleZo.Service {
                 if (!process.HasExited) {
                     SyleZoHostServiceClient client = new SyleZoHostServiceClient(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
                     client.CloseWebSite();
+                    client.Close();
 
                     while (!process.HasExited) {
                         Thread.Sleep(100);
@@ -188,6 +193,7 @@ namespace SyleZo.Service {
                 if (!process.HasExited) {
                     SyleZoHostServiceClient client = new SyleZoHostServiceClient(new NetNamedPipeBinding(), new EndpointAddress("net.pipe://localhost/SyleZoWebHost" + webID.ToString() + "/SyleZoHostService"));
                     client.CloseWebSite();
+                    client.Close();
 
                     while (!process.HasExited) {
                         Thread.Sleep(100);
