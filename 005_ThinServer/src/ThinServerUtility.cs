@@ -50,7 +50,8 @@ namespace ThinServer
         {
             var regKey = Registry.LocalMachine;
             regKey = regKey.OpenSubKey(@"Software\Microsoft\Internet Explorer");
-            return regKey?.GetValue("Version")?.ToString();
+            using (regKey)
+                return regKey?.GetValue("Version")?.ToString();
         }
 
         public static string GetObjectForScriptingRequest(string rawUrl)

@@ -11,6 +11,7 @@ namespace SyleZo.Tests.ThinServer
             "; comment\n" +
             "[Global]\n" +
             "OK = Okay\n" +
+            "Sum = 1 + 1 = 2\n" +
             "Empty =\n" +
             "[Default.aspx]\n" +
             "Title = Servers\n" +
@@ -38,8 +39,8 @@ namespace SyleZo.Tests.ThinServer
         [Fact]
         public void TakesKeysOfGlobalAndOfThePathSectionOnly()
         {
-            Assert.Equal("<b>Okay Servers Other Empty Hidden</b>",
-                Translate("<b>[#OK] [#Title] [#Other] [#Empty] [#Hidden]</b>", "Default\\.aspx", false));
+            Assert.Equal("<b>Okay Servers Other Empty Hidden 1 + 1 = 2</b>",
+                Translate("<b>[#OK] [#Title] [#Other] [#Empty] [#Hidden] [#Sum]</b>", "Default\\.aspx", false));
         }
 
         [Fact]

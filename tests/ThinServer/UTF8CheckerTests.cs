@@ -18,6 +18,7 @@ namespace SyleZo.Tests.ThinServer
         [InlineData(new byte[] { 0xE0, 0x80, 0x80 })]        // overlong 3 bytes
         [InlineData(new byte[] { 0xE4, 0xB8 })]              // cut 3 bytes
         [InlineData(new byte[] { 0xE4, 0x41, 0x80 })]        // bad continuation
+        [InlineData(new byte[] { 0xED, 0xA0, 0x80 })]        // surrogate U+D800
         [InlineData(new byte[] { 0xF0, 0x80, 0x80, 0x80 })]  // overlong 4 bytes
         [InlineData(new byte[] { 0xF4, 0x90, 0x80, 0x80 })]  // above U+10FFFF
         [InlineData(new byte[] { 0xF5, 0x80, 0x80, 0x80 })]  // no such lead byte

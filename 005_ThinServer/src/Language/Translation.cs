@@ -61,7 +61,7 @@ namespace ThinServer.Language
                         }
                         else
                         {
-                            strLine = readLine.Split('=');
+                            strLine = readLine.Split(new[] { '=' }, 2);
                             if (strLine.Length > 1)
                             {
                                 dictonary[strLine[0].Trim()] = strLine[1].Trim();

@@ -90,6 +90,7 @@ namespace ThinServer.Language
                 }
 
                 if ((data[position + 1] < 0x80) || (0xBF < data[position + 1])
+                    || (b == 0xED && 0x9F < data[position + 1])    // U+D800..U+DFFF (surrogates)
                     || (data[position + 2] < 0x80) || (0xBF < data[position + 2]))
                 {
                     bytes = 0;

@@ -111,10 +111,12 @@ namespace ThinServer.Net
             catch (HttpListenerException)
             {
                 // the client went away
+                this._response.Abort();
             }
             catch (IOException)
             {
                 // the client went away
+                this._response.Abort();
             }
         }
 

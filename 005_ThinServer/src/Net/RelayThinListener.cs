@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -55,7 +56,16 @@ namespace ThinServer.Net
 
             TcpConnection connection = new TcpConnection(client);
             connection.Received += this.OnReceived;
-            connection.Send(new TcpConnectionEventArgs { Identify = 1, Data = Encoding.UTF8.GetBytes(url.AbsolutePath.Trim('/')) });
+            try
+            {
+                connection.Send(new TcpConnectionEventArgs { Identify = 1, Data = Encoding.UTF8.GetBytes(url.AbsolutePath.Trim('/')) });
+            }
+            catch (IOException)
+            {
+                // the relay closed the connection
+                connection.Dispose();
+                throw new SocketException((int)SocketError.ConnectionReset);
+            }
             this._connection = connection;
             new Thread(connection.Receive) { IsBackground = true }.Start();
         }
