@@ -400,7 +400,7 @@ public class ExtensionsControl_TreeAccordion : Extensions.Web.UI.UserControl {
                 for (int i = 0; i < customPropertyCollection.Count; i++) {
                     if (GroupColumn == 0 || i < GroupColumn) {
                         //值屬性設定於GroupColumn欄位以下，樹成立
-                        string value = customPropertyCollection[i].GetValue(item).ToString().Trim(); // 將字串頭尾空白去掉
+                        string value = Convert.ToString(customPropertyCollection[i].GetValue(item)).Trim(); // 將字串頭尾空白去掉
 
                         string cleanValue = XmlConvert.EncodeName(value);
 
@@ -678,7 +678,7 @@ public class ExtensionsControl_TreeAccordion : Extensions.Web.UI.UserControl {
     /// <param name="NodeName">節點名稱</param>
     public string GetOpenPaneScriptByStaticIDMode(string NodeName) {
         string PaneScript = "";
-        foreach (string PaneID in this.GetPaneIDsWithNodeByStaticIDMode(NodeName)) {
+        foreach (string PaneID in this.GetPaneIDsWithNodeByStaticIDMode(NodeName) ?? new string[0]) {
             PaneScript += "document.getElementById('" + PaneID + "_header').click();";
         }
         return PaneScript;
@@ -690,7 +690,7 @@ public class ExtensionsControl_TreeAccordion : Extensions.Web.UI.UserControl {
     /// <param name="NodeName">節點名稱</param>
     public string[] GetPaneIDsWithNodeByStaticIDMode(string NodeName) {
         List<XElement> List1 = new List<XElement>();
-        if (this.FindNodeHeader(tree, NodeName, ref List1)) {
+        if (this.FindNodeHeader(Tree, NodeName, ref List1)) {
             List<string> PaneIDs = new List<string>();
             for (int i = List1.Count - 2; i >= 0; i--) {
                 PaneIDs.Add(List1[i].Attribute("PaneID").Value);
@@ -737,7 +737,7 @@ public class ExtensionsControl_TreeAccordion : Extensions.Web.UI.UserControl {
             string treeID = AccordionList[0].ClientID;
             foreach (string accordionID in (from a in AccordionList select a.ClientID).Union(from a in AccordionExtenderList select a.ClientID)) {
                 while (!accordionID.StartsWith(treeID)) {
-                    treeID = treeID.Remove(treeID.LastIndexOf("_"));
+                    treeID = treeID.Remove(Math.Max(treeID.LastIndexOf("_"), 0));
                 }
             }
 
