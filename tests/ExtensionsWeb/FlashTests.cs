@@ -59,6 +59,31 @@ namespace SyleZo.Tests.ExtensionsWeb
         }
     }
 
+    /// <summary>A Flash control that, on "Add", adds one that keeps the name of the event it renders for.</summary>
+    public class AddingFlashControl : Flash.Web.UI.UserControl
+    {
+        public AddingFlashControl()
+        {
+            Create += (s, e) => Listen["Add"].Listen += Adding_Add;
+        }
+
+        protected void Adding_Add(FlashEventArgs e)
+        {
+            Controls.Add(new RenderNameFlashControl());
+        }
+    }
+
+    public class RenderNameFlashControl : Flash.Web.UI.UserControl
+    {
+        public static string Rendered;
+
+        protected override void OnRender(FlashEventArgs e)
+        {
+            Rendered = e.Name;
+            base.OnRender(e);
+        }
+    }
+
     /// <summary>Calls Flash.Web.UI.FlashService as a Flash client does.</summary>
     public class FlashPage : FormPage
     {
@@ -89,6 +114,11 @@ namespace SyleZo.Tests.ExtensionsWeb
             created = service.ListenEvent(control, null, "$Create", new Dictionary<string, object>());
             var added = (Dictionary<string, object>)service.ListenEvent(control, (string)created.Second, "Add", (Dictionary<string, object>)created.First).First;
             text.Add("runs " + added["Runs"]);
+            // a control added on "Add" renders with the "Add" event
+            control = typeof(AddingFlashControl).AssemblyQualifiedName;
+            created = service.ListenEvent(control, null, "$Create", new Dictionary<string, object>());
+            service.ListenEvent(control, (string)created.Second, "Add", (Dictionary<string, object>)created.First);
+            text.Add("rendered " + RenderNameFlashControl.Rendered);
             form.Controls.Add(new LiteralControl("[" + string.Join("|", text) + "]"));
         }
     }
@@ -98,7 +128,7 @@ namespace SyleZo.Tests.ExtensionsWeb
         [Fact]
         public void OnlyFlashControlsAreMadeOnlyNamesSetAtCreateAreUsedAndListenersRunOnce()
         {
-            Assert.Contains("[refused, constructed False|FlashValue 'Other' not from control creating.|runs 1]", AspNetSite.Get("/FlashPage.aspx"));
+            Assert.Contains("[refused, constructed False|FlashValue 'Other' not from control creating.|runs 1|rendered Add]", AspNetSite.Get("/FlashPage.aspx"));
         }
     }
 }

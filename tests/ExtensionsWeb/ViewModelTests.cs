@@ -15,6 +15,7 @@ namespace SyleZo.Tests.ExtensionsWeb
     {
         public string Name { get; set; }
         public string Greeting { get; set; }
+        public Site NoSite { get; set; }
         public List<List<Site>> Groups { get; } = new List<List<Site>> { new List<Site>(), new List<Site> { new Site("d", 4) } };
 
         protected override void OnLoad(EventArgs e)
@@ -52,6 +53,7 @@ namespace SyleZo.Tests.ExtensionsWeb
     {
         public TestDataSource Source;
         public TestDataSource Table;
+        public TestDataSource Empty;
 
         protected override void FrameworkInitialize()
         {
@@ -63,6 +65,8 @@ namespace SyleZo.Tests.ExtensionsWeb
             var grid = new GridView { ID = "Grid", DataSourceID = "Source" };
             var group = new Label { ID = "Group" };
             Table = new TestDataSource { ID = "Table" };
+            Empty = new TestDataSource { ID = "Empty", CacheData = true };
+            var noSite = new Label { ID = "NoSite" };
             Table.ExecuteSelected += view =>
             {
                 var table = new DataTable();
@@ -74,9 +78,10 @@ namespace SyleZo.Tests.ExtensionsWeb
             this.PropertyBinding(group, typeof(Label), "Text", "Groups[1][0].Name");
             this.PropertyBinding(name, typeof(TextBox), "Text", "Name");
             this.PropertyBinding(greeting, typeof(Label), "Text", "Greeting");
+            this.PropertyBinding(noSite, typeof(Label), "Text", "NoSite.Name");
             this.EventBinding(go, typeof(Button), "Click", "Greet");
             this.EventBinding(Source, typeof(TestDataSource), "ExecuteSelected", "GetSites");
-            foreach (Control control in new Control[] { new GreeterViewModel { ID = "ViewModel" }, name, greeting, go, Source, grid, group, Table })
+            foreach (Control control in new Control[] { new GreeterViewModel { ID = "ViewModel" }, name, greeting, go, Source, grid, group, Table, Empty, noSite })
                 Controls.Add(control);
         }
 
@@ -89,6 +94,8 @@ namespace SyleZo.Tests.ExtensionsWeb
             // and a table view's rows by the column
             ((IDataSource)Table).GetView("").Select(new DataSourceSelectArguments("Name DESC"),
                 data => Text += ";table=" + string.Join(",", data.Cast<DataRowView>().Select(a => a["Name"])));
+            // a cached source with no select handler has no data to cache
+            ((IDataSource)Empty).GetView("").Select(DataSourceSelectArguments.Empty, data => Text += ";empty=" + (data == null));
         }
     }
 
@@ -156,6 +163,8 @@ namespace SyleZo.Tests.ExtensionsWeb
             Assert.Equal("", Value(html, "View_Greeting"));
             // a path through two indexers
             Assert.Equal("d", Value(html, "View_Group"));
+            // a path through a null property shows nothing
+            Assert.Equal("", Value(html, "View_NoSite"));
 
             // the posted text reaches the view model, the bound Click runs Greet, the changed values come back
             html = AspNetSite.Post("/ViewModelPage.aspx", html, "View$Name", "Bob", "View$Go", "Go");
@@ -184,7 +193,7 @@ namespace SyleZo.Tests.ExtensionsWeb
             // the GridView bound to the data source shows the view model's rows in their order
             var cells = Regex.Matches(html, "<td>([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value);
             Assert.Equal(new[] { "b", "2", "a", "1", "c", "3" }, cells);
-            Assert.Contains("[View:sorted=c,b,a;rows=3;table=c,b,a]", html);
+            Assert.Contains("[View:sorted=c,b,a;rows=3;table=c,b,a;empty=True]", html);
         }
 
         [Fact]

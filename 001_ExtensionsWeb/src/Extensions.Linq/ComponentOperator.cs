@@ -131,14 +131,17 @@ namespace Extensions.Linq
         private static Dictionary<Type, Func<object>> DefaultMethodDictionary = new Dictionary<Type, Func<object>>();
         public Func<Object> GetTypedDefaultMethod(Type type)
         {
-            if (!DefaultMethodDictionary.ContainsKey(type))
+            lock (DefaultMethodDictionary)
             {
-                DefaultExpression defaultExpression = Expression.Default(type);
-                UnaryExpression convertExpression = Expression.Convert(defaultExpression, typeof(object));
-                Expression<Func<Object>> lambda = Expression.Lambda<Func<Object>>(convertExpression);
-                DefaultMethodDictionary.Add(type, lambda.Compile());
+                if (!DefaultMethodDictionary.ContainsKey(type))
+                {
+                    DefaultExpression defaultExpression = Expression.Default(type);
+                    UnaryExpression convertExpression = Expression.Convert(defaultExpression, typeof(object));
+                    Expression<Func<Object>> lambda = Expression.Lambda<Func<Object>>(convertExpression);
+                    DefaultMethodDictionary.Add(type, lambda.Compile());
+                }
+                return DefaultMethodDictionary[type];
             }
-            return DefaultMethodDictionary[type];
         }
     }
 }

@@ -369,7 +369,7 @@ namespace Extensions.Web.UI.WebControls
             // 引发Click事件
             if (Click != null)
             {
-                Click(LinkButton1, new EventArgs());
+                Click(this, new EventArgs());
             }
             // 引发Command
             if (!String.IsNullOrEmpty(LinkButton1.CommandName))

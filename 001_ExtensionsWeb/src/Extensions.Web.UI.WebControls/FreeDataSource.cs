@@ -378,7 +378,12 @@ namespace Extensions.Web.UI.WebControls
                 if (FreeDataSource.CacheData)
                 {
                     if (FreeDataSource.Cache.Get(FreeDataSource.CacheKey) == null)
-                        FreeDataSource.Cache.Insert(FreeDataSource.CacheKey, ExecuteSelectEnumerable(), null, System.Web.Caching.Cache.NoAbsoluteExpiration, FreeDataSource.CacheTime);
+                    {
+                        IEnumerable data = ExecuteSelectEnumerable();
+                        if (data == null)
+                            return null; // no data: nothing to cache
+                        FreeDataSource.Cache.Insert(FreeDataSource.CacheKey, data, null, System.Web.Caching.Cache.NoAbsoluteExpiration, FreeDataSource.CacheTime);
+                    }
                     return FreeDataSource.Cache.Get(FreeDataSource.CacheKey) as IEnumerable;
                 }
                 else

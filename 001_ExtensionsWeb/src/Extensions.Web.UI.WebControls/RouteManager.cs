@@ -135,7 +135,7 @@ namespace Extensions.Web.UI.WebControls
 
 		internal static void ReloadToManagedRoute(UserControl control, bool? reLast, string[] routeValues)
 		{
-			if (reLast ?? ReloadPosition.CompareCurrentRoutePath(routeValues))
+			if ((reLast ?? ReloadPosition.CompareCurrentRoutePath(routeValues)) && routeValues.Length > 0)
 			{
 				List<string> tmpRouteValues = new List<string>(routeValues);
 				tmpRouteValues.RemoveAt(tmpRouteValues.Count - 1);

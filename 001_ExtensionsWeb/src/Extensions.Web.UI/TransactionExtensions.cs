@@ -41,10 +41,16 @@ namespace Extensions.Web.UI
         {
             if (_transaction != null)
             {
-                _transaction.Commit();
-                _connection.Close();
-                _transaction = null;
-                _connection = null;
+                try
+                {
+                    _transaction.Commit();
+                }
+                finally
+                {
+                    _connection.Close();
+                    _transaction = null;
+                    _connection = null;
+                }
             }
         }
     }

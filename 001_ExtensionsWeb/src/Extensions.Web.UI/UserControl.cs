@@ -785,7 +785,9 @@ namespace Extensions.Web.UI
 
             public void Dispose()
             {
-                Application.Remove(GetThreadKey(_guidKey, IsAliveStateSessionName));
+                // a second start of the same name keeps its own entry
+                if (Thread == System.Threading.Thread.CurrentThread)
+                    Application.Remove(GetThreadKey(_guidKey, IsAliveStateSessionName));
             }
 
             public static bool PageThreadIsAlive(UserControl uc, string IsAliveStateSessionName)

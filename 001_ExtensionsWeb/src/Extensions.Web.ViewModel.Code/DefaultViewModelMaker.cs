@@ -101,7 +101,7 @@ namespace Extensions.Web.ViewModel.Code
                 string parameterString = "";
                 foreach (ParameterInfo parameter in delegateInfo.GetParameters())
                 {
-                    parameterString += parameter.ParameterType.ToString() + " " + parameter.Name + ", ";
+                    parameterString += TypeGenericNameHandle(parameter.ParameterType) + " " + parameter.Name + ", ";
                 }
                 parameterString = parameterString.TrimEnd(", ".ToCharArray());
                 code.AppendLine(2, "public virtual " + returnType + " " + Expression + "(" + parameterString + ")");

@@ -69,7 +69,7 @@ namespace Extensions.Web.ViewModel.Code
                     i--;
                     if (i < 1)
                     {
-                        return;
+                        throw;
                     }
                 }
             }
@@ -91,7 +91,7 @@ namespace Extensions.Web.ViewModel.Code
                     i--;
                     if (i<1)
                     {
-                        return;
+                        throw;
                     }
                 }
             }
@@ -113,7 +113,7 @@ namespace Extensions.Web.ViewModel.Code
                     i--;
                     if (i < 1)
                     {
-                        return;
+                        throw;
                     }
                 }
             }

@@ -189,6 +189,12 @@ namespace Extensions.Web.ViewModel.Expression
                         component = propertyInfo.GetValue(component, null);
                     }
 
+                    if (component == null)
+                    {
+                        // a null part: the rest of the expression names nothing
+                        expression = string.Empty;
+                        return;
+                    }
                     type = component.GetType();
                 }
                 else

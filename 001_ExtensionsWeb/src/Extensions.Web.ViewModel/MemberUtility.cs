@@ -123,7 +123,7 @@ namespace Extensions.Web.ViewModel
                     Dictionary<string, EventDescriptor> dic = types[controlType].Events;
 
                     EventDescriptor ed;
-                    if (!dic.TryGetValue(eventName, out ed))
+                    if (!dic.TryGetValue(eventDescriptor.Name, out ed))
                     {
                         ed = eventDescriptor;
                         try
@@ -247,6 +247,10 @@ namespace Extensions.Web.ViewModel
             if (obj is EqualsObject<object>)
             {
                 eObj = (EqualsObject<object>)obj;
+            }
+            else if (obj is EqualsObject<T>)
+            {
+                return Equals(((EqualsObject<T>)obj)._original);
             }
             else
             {

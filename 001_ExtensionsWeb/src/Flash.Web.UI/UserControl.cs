@@ -51,7 +51,7 @@ namespace Flash.Web.UI
 
 		internal void InitEventArg(string name, Dictionary<string, object> value)
 		{
-			if (_eventArg == null)
+			if (_eventArg == null || _eventArg.Name != name)
 				_eventArg = new FlashEventArgs(this, name, value);
 			if (_circumscription == null)
 				_circumscription = new Circumscription(this);

@@ -484,6 +484,7 @@ namespace System.Web.UI
                 property = TypeExpressionMember.GetProperty(component.GetType(), expression, ref bindComponent, out bindIndex);
                 if (property == null)
                 {
+                    bindComponent = component; // the property lookup may have walked part of the path
                     method = TypeExpressionMember.GetMethod(component.GetType(), expression, Type.EmptyTypes, ref bindComponent);
                     if (method == null)
                     {
