@@ -28,14 +28,17 @@ namespace Extensions.Web.ViewModel
             {
                 get
                 {
-                    TypeMemberDictionary value;
-                    if (!types.TryGetValue(key, out value))
+                    lock (types)
                     {
-                        value = new TypeMemberDictionary();
-                        try { types.Add(key, value); }
-                        catch { }
+                        TypeMemberDictionary value;
+                        if (!types.TryGetValue(key, out value))
+                        {
+                            value = new TypeMemberDictionary();
+                            try { types.Add(key, value); }
+                            catch { }
+                        }
+                        return value;
                     }
-                    return value;
                 }
             }
         }
@@ -56,9 +59,12 @@ namespace Extensions.Web.ViewModel
 
             PropertyDescriptor pd;
 
-            if (!dic.TryGetValue(propertyName, out pd))
+            lock (dic)
             {
-                return FindEntryPropertyDescriptor(controlType,propertyName,false);
+                if (!dic.TryGetValue(propertyName, out pd))
+                {
+                    return FindEntryPropertyDescriptor(controlType,propertyName,false);
+                }
             }
 
             return pd;
@@ -70,9 +76,12 @@ namespace Extensions.Web.ViewModel
 
             EventDescriptor ed;
 
-            if (!dic.TryGetValue(eventName, out ed))
+            lock (dic)
             {
-                return FindEntryEventDescriptor(controlType, "On" + eventName , false);
+                if (!dic.TryGetValue(eventName, out ed))
+                {
+                    return FindEntryEventDescriptor(controlType, "On" + eventName , false);
+                }
             }
 
             return ed;
@@ -90,19 +99,22 @@ namespace Extensions.Web.ViewModel
                     Dictionary<string, PropertyDescriptor> dic = types[controlType].Propertys;
 
                     PropertyDescriptor pd;
-                    if (!dic.TryGetValue(property.Name, out pd))
+                    lock (dic)
                     {
-                        pd = new ExpressionPropertyDescriptor(property);
-                        try
+                        if (!dic.TryGetValue(property.Name, out pd))
                         {
-                            dic.Add(property.Name, pd);
+                            pd = new ExpressionPropertyDescriptor(property);
+                            try
+                            {
+                                dic.Add(property.Name, pd);
+                            }
+                            catch { }
                         }
-                        catch { }
-                    }
-                    else if (replase)
-                    {
-                        pd = new ExpressionPropertyDescriptor(property);
-                        dic[property.Name] = pd;
+                        else if (replase)
+                        {
+                            pd = new ExpressionPropertyDescriptor(property);
+                            dic[property.Name] = pd;
+                        }
                     }
 
                     return pd;
@@ -123,19 +135,22 @@ namespace Extensions.Web.ViewModel
                     Dictionary<string, EventDescriptor> dic = types[controlType].Events;
 
                     EventDescriptor ed;
-                    if (!dic.TryGetValue(eventDescriptor.Name, out ed))
+                    lock (dic)
                     {
-                        ed = eventDescriptor;
-                        try
+                        if (!dic.TryGetValue(eventDescriptor.Name, out ed))
                         {
-                            dic.Add(eventDescriptor.Name, ed);
+                            ed = eventDescriptor;
+                            try
+                            {
+                                dic.Add(eventDescriptor.Name, ed);
+                            }
+                            catch { }
                         }
-                        catch { }
-                    }
-                    else if (replase)
-                    {
-                        ed = eventDescriptor;
-                        dic[eventDescriptor.Name] = ed;
+                        else if (replase)
+                        {
+                            ed = eventDescriptor;
+                            dic[eventDescriptor.Name] = ed;
+                        }
                     }
 
                     return ed;
